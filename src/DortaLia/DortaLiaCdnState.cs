@@ -1,0 +1,20 @@
+namespace WELSAVEL.DortaLia
+{
+    public enum DortaLiaCdnState
+    {
+        /**
+         * 无状态
+         */
+        None = 0,
+
+        /**
+         * 准备状态
+         */
+        Ready = 1,
+
+        /**
+         * 运行中
+         */
+        Running = 2,
+    }
+}

@@ -1,0 +1,20 @@
+namespace WELSAVEL.DortaLia
+{
+    public enum DortaLiaParticipantType
+    {
+        /**
+         * 视频会议成员
+         */
+        Video = 0,
+
+        /**
+         * 音频会议成员
+         */
+        Audio = 1,
+
+        /**
+         * 观众会议成员
+         */
+        Audience = 2,
+    }
+}

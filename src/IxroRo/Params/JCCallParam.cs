@@ -1,0 +1,16 @@
+using Juphoon.Mtcm;
+using WELSAVEL.MtcSdk;
+
+namespace WELSAVEL.IxroRo.Params
+{
+    public enum JCCallMediaParamType
+    {
+        AttachCamera,
+        Mute,
+        SpeakerMute,
+        Mix,
+        UploadVideoStream,
+        AudioRecord,
+        VideoRecord,
+    }
+}

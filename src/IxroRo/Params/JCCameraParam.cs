@@ -1,0 +1,13 @@
+using Juphoon.MediaControl;
+using Juphoon.Mtcm;
+using WELSAVEL.MtcSdk;
+
+namespace WELSAVEL.IxroRo.Params
+{
+    internal enum JCCameraParamType
+    {
+        Start,
+        Stop,
+        Switch,
+    }
+}

@@ -1,0 +1,13 @@
+using Juphoon.Mp.Cli;
+using Juphoon.Mtcm;
+using WELSAVEL.MtcSdk;
+using WELSAVEL.JCTool;
+
+namespace WELSAVEL.IxroRo.Params
+{
+    internal enum JCConfLeaveType
+    {
+        LEAVE,
+        TERMINATE,
+    }
+}

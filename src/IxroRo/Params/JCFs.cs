@@ -1,0 +1,9 @@
+namespace WELSAVEL.IxroRo.Params
+{
+    public enum JCFileParamType
+    {
+        Upload,
+        Download,
+        Cancel,
+    }
+}

@@ -1,0 +1,10 @@
+using Juphoon.Mtcm;
+
+namespace WELSAVEL.IxroRo.Params
+{
+    public enum JCLogParamType
+    {
+        Info,
+        Error,
+    }
+}

@@ -1,0 +1,11 @@
+using Juphoon.Mtcm;
+
+using WELSAVEL.MtcSdk;
+
+namespace WELSAVEL.IxroRo.Params
+{
+    public enum JCNetParamType
+    {
+        JCNetParamTypeChange,
+    }
+}

@@ -1,0 +1,7 @@
+namespace WELSAVEL.JCDoodle
+{
+    public interface JCDoodleInteractor
+    {
+        void onDoodleReceived(JCDoodleAction doodleAction);
+    }
+}

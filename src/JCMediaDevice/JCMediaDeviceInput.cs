@@ -1,0 +1,10 @@
+using System;
+
+namespace WELSAVEL.JCMediaDevice
+{
+    public class JCMediaDeviceInput
+    {
+        public String inputName;
+        public String inputId;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace WELSAVEL.JCMediaDevice
+{
+    public class JCMediaDeviceOutput
+    {
+        public String outputName;
+        public String outputId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace WELSAVEL.IxroRo.Params
+{
+	internal class JCConfQueryParam
+	{
+		public string channelId;
+	}
+}

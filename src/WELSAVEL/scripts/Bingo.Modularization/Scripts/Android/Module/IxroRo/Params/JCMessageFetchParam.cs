@@ -1,0 +1,9 @@
+namespace WELSAVEL.IxroRo.Params
+{
+	internal class JCMessageFetchParam
+	{
+		public JCMessageFetchParam()
+		{
+		}
+	}
+}

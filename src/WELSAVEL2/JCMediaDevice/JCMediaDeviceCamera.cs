@@ -1,0 +1,10 @@
+using System;
+
+namespace WELSAVEL.JCMediaDevice
+{
+    public class JCMediaDeviceCamera
+    {
+        public String cameraName;
+        public String cameraId;
+    }
+}

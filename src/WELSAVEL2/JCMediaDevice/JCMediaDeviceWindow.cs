@@ -1,0 +1,10 @@
+using System;
+
+namespace WELSAVEL.JCMediaDevice
+{
+    public class JCMediaDeviceWindow
+    {
+        public String windowName;
+        public String windowId;
+    }
+}

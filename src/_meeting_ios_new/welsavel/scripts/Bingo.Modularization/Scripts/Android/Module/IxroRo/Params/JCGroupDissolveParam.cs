@@ -1,0 +1,7 @@
+namespace WELSAVEL.IxroRo.Params
+{
+	internal class JCGroupDissolveParam
+	{
+		public string groupId;
+	}
+}

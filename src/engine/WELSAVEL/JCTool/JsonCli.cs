@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace WELSAVEL.JCTool
+{
+    [DataContract]
+    public class JsonCli
+    {
+        [DataMember]
+        public Int32 MtcCliStatusCodeKey;
+
+    }
+}
