@@ -1,5 +1,4 @@
 using Juphoon.Mtc;
-using Juphoon.Mtcm;
 
 namespace WELSAVEL.IxroRo.Notify
 {

@@ -1,4 +1,3 @@
-using Juphoon.Mtcm;
 using Juphoon.Mtc;
 
 namespace WELSAVEL.IxroRo.Notify

@@ -1,5 +1,3 @@
-using Juphoon.Mp.Cli;
-using Juphoon.Mtcm;
 
 namespace WELSAVEL.IxroRo.Notify
 {

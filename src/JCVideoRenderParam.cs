@@ -1,4 +1,3 @@
-using Juphoon.MediaControl;
 
 namespace WELSAVEL.IxroRo.Params
 {

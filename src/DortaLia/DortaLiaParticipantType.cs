@@ -3,6 +3,11 @@ namespace WELSAVEL.DortaLia
     public enum DortaLiaParticipantType
     {
         /**
+         * 未知
+         */
+        Unknown = -1,
+
+        /**
          * 视频会议成员
          */
         Video = 0,

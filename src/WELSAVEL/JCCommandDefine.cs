@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using zte.video.mtc;
 namespace WELSAVEL.DortaLia
 {
     public class JCCommandChangeDisplayName

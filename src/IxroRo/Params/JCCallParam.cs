@@ -1,4 +1,3 @@
-using Juphoon.Mtcm;
 using WELSAVEL.MtcSdk;
 
 namespace WELSAVEL.IxroRo.Params

@@ -1,5 +1,3 @@
-using Juphoon.MediaControl;
-using Juphoon.Mtcm;
 using WELSAVEL.MtcSdk;
 
 namespace WELSAVEL.IxroRo.Params

@@ -1,5 +1,3 @@
-using Juphoon.Mp.Cli;
-using Juphoon.Mtcm;
 using WELSAVEL.MtcSdk;
 using WELSAVEL.JCTool;
 

@@ -1,4 +1,3 @@
-using Juphoon.Mtcm;
 
 namespace WELSAVEL.IxroRo.Params
 {

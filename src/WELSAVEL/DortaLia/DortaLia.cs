@@ -999,7 +999,7 @@ namespace WELSAVEL.DortaLia
                 JCLog.error(logTitle, "未在会议中");
                 return false;
             }
-            if (_confInfo._cdnState == DortaLiaCdnState.Invalid)
+            if (_confInfo._cdnState == DortaLiaCdnState.None)
             {
                 JCLog.error(logTitle, "无法使用Cdn推流");
                 return false;
@@ -1038,7 +1038,7 @@ namespace WELSAVEL.DortaLia
                 JCLog.info(logTitle, "enableRecord 未在会议中");
                 return false;
             }
-            if (_confInfo._recordState == DortaLiaRecordState.Invalid)
+            if (_confInfo._recordState == DortaLiaRecordState.None)
             {
                 JCLog.error(logTitle, "无法录制视频");
                 return false;

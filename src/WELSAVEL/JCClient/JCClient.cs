@@ -354,7 +354,7 @@ namespace WELSAVEL.JCClient
         
         private void onNotify(JCNotify notify)
         {
-            if (notify.notifyType == JCNotifyType.Client)
+            if (notify.notifyType == JCNotifyType.Cli)
             {
                 if (notify.cliNotify.type == JCCliNotifyType.LoginOk)
                 {

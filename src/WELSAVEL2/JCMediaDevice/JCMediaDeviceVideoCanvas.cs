@@ -43,7 +43,7 @@ namespace WELSAVEL.JCMediaDevice
             param.oldVideoSource = _videoSource;
             param.videoSource = videoSource;
             param.view = _videoView;
-            ZmfResult result = ZmfEngine.shared().dealRender(param);
+            IxroRo.Result.JCResult result = ZmfEngine.shared().dealRender(param);
             if (result.succ)
             {
                 JCLog.info(logTitle, "replace", null);

@@ -50,7 +50,7 @@ namespace WELSAVEL.JCStorage
                 JCLog.error(LogTitle, "请传入回调对象");
                 return null;
             }
-            if (client.state == JCClientState.None)
+            if (client.state == JCClientState.NotInit)
             {
                 JCLog.error(LogTitle, "JCClient 未初始化");
                 return null;

@@ -5,7 +5,6 @@ using WELSAVEL.IxroRo.Notify;
 using WELSAVEL.IxroRo.Params;
 using WELSAVEL.IxroRo.Result;
 using WELSAVEL.JCTool;
-using WELSAVEL.MtcSdk.RespParam;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,7 +93,7 @@ namespace WELSAVEL.MtcSdk
 
         internal void netChange(JCNetParam param)
         {
-            if (param.type == JCNetParamType.ChangeNetType)
+            if (param.type == JCNetParamType.JCNetParamTypeChange)
             {
                 MtcCli.Mtc_CliNetworkChanged(param.newNetType);
                 _hasNet = param.newNetType != MtcCli.MTC_ANET_UNAVAILABLE;
@@ -353,7 +352,7 @@ namespace WELSAVEL.MtcSdk
         {
             int ret = 1;
 
-            if (param.type == JCCallMediaParamType.LocalCameraVideo)
+            if (param.type == JCCallMediaParamType.AttachCamera)
             {
                 if (param.enable)
                 {
@@ -943,13 +942,13 @@ namespace WELSAVEL.MtcSdk
             {
                 _cookie++;
                 ret = MtcFs2.Mtc_Fs2Upload(_cookie, "file", param.path, param.expireTime);
-                return new JCResult(ret == Mtc.ZINVALIDID ? false : true, (int)_cookie, ret);
+                return new JCResult(ret == (int)Mtc.ZINVALIDID ? false : true, (int)_cookie, ret);
             }
             else if (param.type == JCFileParamType.Download)
             {
                 _cookie++;
                 ret = MtcFs2.Mtc_Fs2Download(_cookie, param.uri, param.path, 0);
-                return new JCResult(ret == Mtc.ZINVALIDID ? false : true, (int)_cookie, ret);
+                return new JCResult(ret == (int)Mtc.ZINVALIDID ? false : true, (int)_cookie, ret);
             }
 
             return new JCResult(ret == Mtc.ZOK);
@@ -1450,17 +1449,17 @@ namespace WELSAVEL.MtcSdk
         {
             int ret = Mtc.ZFAILED;
 
-            if (param.type == Conf2Leave.TYPE_LEAVE)
+            if (param.type == Conf2Leave.Conf2LeaveType.LEAVE)
             {
                 // 仅离开
                 ret = MtcConf2.Mtc_Conf2Leave((uint)param.confId);
             }
-            else if (param.type == Conf2Leave.TYPE_TERMINATE)
+            else if (param.type == Conf2Leave.Conf2LeaveType.Terminate)
             {
                 // 关闭会议
                 ret = MtcConf2.Mtc_Conf2Terminate((uint)param.confId, null);
             }
-            else if (param.type == Conf2Leave.TYPE_NEW_LEAVE)
+            else if (param.type == Conf2Leave.Conf2LeaveType.Tumble)
             {
                 // 160及之后版本的离开会议接口
                 ret = MtcConf2.Mtc_Conf2Leave2((uint)param.confId);
@@ -1493,7 +1492,7 @@ namespace WELSAVEL.MtcSdk
         {
             int ret = Mtc.ZFAILED;
 
-            if (param.type == Conf2UserDeal.INVITE)
+            if (param.type == Conf2UserDeal.Conf2UserDealType.INVITE)
             {
                 // 邀请
                 JArray users = new JArray();
@@ -1541,7 +1540,7 @@ namespace WELSAVEL.MtcSdk
 
                 ret = MtcConf2.Mtc_Conf2Invite(genCookie(), (uint)param.confId, users.ToString());
             }
-            else if (param.type == Conf2UserDeal.KICK)
+            else if (param.type == Conf2UserDeal.Conf2UserDealType.KICK)
             {
                 // 踢除
                 JArray users = new JArray();
@@ -1553,7 +1552,7 @@ namespace WELSAVEL.MtcSdk
 
                 ret = MtcConf2.Mtc_Conf2KickUsers((uint)param.confId, users.ToString());
             }
-            else if (param.type == Conf2UserDeal.MUTE)
+            else if (param.type == Conf2UserDeal.Conf2UserDealType.MUTE_OR_UNMUTE)
             {
                 // 单个人静音
                 JArray users = new JArray();
@@ -1565,7 +1564,7 @@ namespace WELSAVEL.MtcSdk
 
                 ret = MtcConf2.Mtc_Conf2MuteUsers(genCookie(), (uint)param.confId, param.mute ? 1 : 0, users.ToString());
             }
-            else if (param.type == Conf2UserDeal.MUTE_ALL)
+            else if (param.type == Conf2UserDeal.Conf2UserDealType.MUTE_OR_UNMUTE_ALL)
             {
                 //全员静音 userIds传"-1"
                 ret = MtcConf2.Mtc_Conf2MuteUsers(genCookie(), (uint)param.confId, param.mute ? 1 : 0, "-1");
@@ -1639,15 +1638,15 @@ namespace WELSAVEL.MtcSdk
         {
             int ret = Mtc.ZFAILED;
 
-            if (param.type == Conf2Reserve.TYPE_RESERVE)
+            if (param.type == Conf2Reserve.Conf2ReserveType.RESERVE)
             {
                 ret = MtcConf2.Mtc_Conf2Reserve(genCookie(), param.value);
             }
-            else if (param.type == Conf2Reserve.TYPE_CANCEL_RESERVE)
+            else if (param.type == Conf2Reserve.Conf2ReserveType.CANCEL_RESERVE)
             {
                 ret = MtcConf2.Mtc_Conf2CancelReserve(genCookie(), param.reserveId);
             }
-            else if (param.type == Conf2Reserve.TYPE_EDIT_RESERVE)
+            else if (param.type == Conf2Reserve.Conf2ReserveType.EDIT_RESERVE)
             {
                 ret = MtcConf2.Mtc_Conf2EditReserve(genCookie(), param.reserveId, param.value);
             }
@@ -1665,7 +1664,7 @@ namespace WELSAVEL.MtcSdk
         {
             int ret = Mtc.ZFALSE;
 
-            if (param.type == Conf2Media.ALL)
+            if (param.type == Conf2Media.Conf2MediaType.All)
             {
                 if (param.on)
                 {
@@ -1676,7 +1675,7 @@ namespace WELSAVEL.MtcSdk
                     ret = MtcConf2.Mtc_Conf2StopSend((uint)param.confId, (uint)MtcConf.MTC_CONF_MEDIA_ALL);
                 }
             }
-            else if (param.type == Conf2Media.AUDIO)
+            else if (param.type == Conf2Media.Conf2MediaType.UploadAudio)
             {
                 if (param.on)
                 {
@@ -1687,7 +1686,7 @@ namespace WELSAVEL.MtcSdk
                     ret = MtcConf2.Mtc_Conf2StopSend((uint)param.confId, (uint)MtcConf.MTC_CONF_MEDIA_AUDIO);
                 }
             }
-            else if (param.type == Conf2Media.VIDEO)
+            else if (param.type == Conf2Media.Conf2MediaType.UploadVideo)
             {
                 if (param.on)
                 {
@@ -1698,11 +1697,11 @@ namespace WELSAVEL.MtcSdk
                     ret = MtcConf2.Mtc_Conf2StopSend((uint)param.confId, (uint)MtcConf.MTC_CONF_MEDIA_VIDEO);
                 }
             }
-            else if (param.type == Conf2Media.SPEAKER_ON)
+            else if (param.type == Conf2Media.Conf2MediaType.AudioOutPut)
             {
                 ret = MtcConf2.Mtc_Conf2SetSpkMute((uint)param.confId, param.on ? 0 : 1);
             }
-            else if (param.type == Conf2Media.REQUEST_VIDEO)
+            else if (param.type == Conf2Media.Conf2MediaType.SubscribeVideo)
             {
                 try
                 {
@@ -1718,11 +1717,11 @@ namespace WELSAVEL.MtcSdk
                     Console.Write(e.ToString());
                 }
             }
-            else if (param.type == Conf2Media.CAMERA)
+            else if (param.type == Conf2Media.Conf2MediaType.Camera)
             {
                 ret = MtcConf2.Mtc_Conf2SetVideoCapture((uint)param.confId, param.camera);
             }
-            else if (param.type == Conf2Media.CDN)
+            else if (param.type == Conf2Media.Conf2MediaType.Cnd)
             {
                 if (param.on)
                 {
@@ -1733,7 +1732,7 @@ namespace WELSAVEL.MtcSdk
                     ret = MtcConf2.Mtc_Conf2StopCdn((uint)param.confId);
                 }
             }
-            else if (param.type == Conf2Media.RECORD)
+            else if (param.type == Conf2Media.Conf2MediaType.Record)
             {
                 if (param.on)
                 {
@@ -1744,7 +1743,7 @@ namespace WELSAVEL.MtcSdk
                     ret = MtcConf2.Mtc_Conf2Command((uint)param.confId, MtcConf.MtcConfCmdReplayStopRecord, param.recordParam);
                 }
             }
-            else if (param.type == Conf2Media.MEDIA_RECORD)
+            else if (param.type == Conf2Media.Conf2MediaType.LocalRecord)
             {
                 if (param.on)
                 {
@@ -1776,7 +1775,7 @@ namespace WELSAVEL.MtcSdk
                     ret = MtcConf2.Mtc_Conf2Command((uint)param.confId, MtcConf.MtcConfStopMediaRecordKey, null);
                 }
             }
-            else if (param.type == Conf2Media.SCREEN_SHARE)
+            else if (param.type == Conf2Media.Conf2MediaType.Screen)
             {
                 if (param.on)
                 {
@@ -1788,7 +1787,7 @@ namespace WELSAVEL.MtcSdk
                     MtcConf2.Mtc_Conf2SetScreenUser((uint)param.confId, "", "");
                 }
             }
-            else if (param.type == Conf2Media.AUDIO_SUBSCRIBE)
+            else if (param.type == Conf2Media.Conf2MediaType.SubscribeAudio)
             {
                 ret = MtcConf2.Mtc_Conf2SubscribeUserAudio((uint)param.confId, param.uri, param.on ? 1 : 0);
             }
@@ -1800,7 +1799,7 @@ namespace WELSAVEL.MtcSdk
         {
             int ret = Mtc.ZFAILED;
 
-            if (param.type == Conf2CandidateDeal.Conf2CandidateDealType.CANDIDATE_DEAL_TYPE_JOIN)
+            if (param.type == Conf2CandidateDeal.Conf2CandidateDealType.CANDIDATE_DEAL_TYPE_IMPORT)
             {
                 ret = MtcConf2.Mtc_Conf2InviteX(genCookie(), (uint)param.confId, param.content);
             }
@@ -1934,7 +1933,7 @@ namespace WELSAVEL.MtcSdk
         {
             int ret = Mtc.ZFAILED;
 
-            if (param.type == Conf2SearchGoing.JCConf2QueryType.TYPE_CONFERENCE_NUMBER)
+            if (param.type == Conf2SearchGoing.JCConf2QueryType.TYPE_CONF_NUMBER)
             {
                 ret = MtcConf2.Mtc_Conf2QueryGoing(genCookie(), param.confNumber);
             }

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using WELSAVEL.JCClient;
 using WELSAVEL.JCTool;
-using WELSAVEL.MtcSdk.MtcEngine;
+using WELSAVEL.MtcSdk;
 using Juphoon.Mtc;
 using Newtonsoft.Json.Linq;
 using WELSAVEL.IxroRo.Notify;
 using WELSAVEL.IxroRo.Params;
-using WELSAVEL.IxroRo.ErrorCode;
 
 namespace WELSAVEL.JCGroup
 {
@@ -18,7 +17,7 @@ namespace WELSAVEL.JCGroup
     public class JCGroup
     {
         internal JCClient.JCClient _client;
-        private MtcNotify _mtcNotify;
+        private MtcEngine.MtcNotify _mtcNotify;
         private static JCGroup _group;
         private const string MemberTagUserId = "UserId";
         private List<JCGroupCallback> _callbacks;
@@ -48,7 +47,7 @@ namespace WELSAVEL.JCGroup
                 JCLog.error(LogTitle, "请传入回调对象", null);
                 return null;
             }
-            if (client.state == JCClientState.Unknow)
+            if (client.state == JCClientState.NotInit)
             {
                 JCLog.error(LogTitle, "JCClient未初始化", null);
                 return null;
@@ -135,14 +134,14 @@ namespace WELSAVEL.JCGroup
             if (members == null || members.Count == 0)
             {
                 JCLog.error(LogTitle, "请传入群成员", null);
-                int cookie = MtcEngine.shared().genCookie();
+                int cookie = (int)MtcEngine.shared().genCookie();
                 notifyCreateGroup(cookie, false, JCGroupReason.ParamInvalid, null);
                 return cookie;
             }
             if (groupName == null)
             {
                 JCLog.error(LogTitle, "请输入群名字", null);
-                int cookie = MtcEngine.shared().genCookie();
+                int cookie = (int)MtcEngine.shared().genCookie();
                 notifyCreateGroup(cookie, false, JCGroupReason.ParamInvalid, null);
                 return cookie;
             }
@@ -462,7 +461,7 @@ namespace WELSAVEL.JCGroup
                 {
                     notifyGroupInfoChange(groupNotify.groupInfoChange.groupId);
                 }
-                else if (groupNotify.type == JCGroupNotifyType.CreatOk)
+                else if (groupNotify.type == JCGroupNotifyType.CreateOk)
                 {
                     JCGroupItem item = new JCGroupItem(groupNotify.creatOk.groupId, groupNotify.creatOk.name, JCGroupChangeState.Add);
                     notifyCreateGroup(notify.cookie, true, JCGroupReason.None, item);

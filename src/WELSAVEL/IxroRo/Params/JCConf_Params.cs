@@ -9,7 +9,8 @@ namespace WELSAVEL.IxroRo.Params
     {
         public const int START = 0;
         public const int JOIN = 1;
-        public int type;
+        public enum Conf2JoinType { STARTDELIVERY, JOIN }
+        public Conf2JoinType type;
         public string confNumber;
         public Boolean video;
         public string confTitle;
@@ -177,7 +178,8 @@ namespace WELSAVEL.IxroRo.Params
         public const int LEAVE = 0;
         public const int TERMINATE = 1;
         public const int LEAVE2 = 2;
-        public int type;
+        public enum Conf2LeaveType { LEAVE, Terminate, Tumble }
+        public Conf2LeaveType type;
         public long confId;
 
     }
@@ -202,7 +204,8 @@ namespace WELSAVEL.IxroRo.Params
         public const int KICK = 1;
         public const int MUTE = 2;
         public const int AllMUTE = 3;
-        public int type;
+        public enum Conf2UserDealType { INVITE, KICK, MUTE_OR_UNMUTE, MUTE_OR_UNMUTE_ALL }
+        public Conf2UserDealType type;
         public long confId;
         public List<string> userUris = new List<string>();
         internal class Invite
@@ -245,7 +248,8 @@ namespace WELSAVEL.IxroRo.Params
     class Conf2Reserve
     {
         public const int START = 0, CANCEL = 1, UPDATE = 2;
-        public int type;
+        public enum Conf2ReserveType { RESERVE, CANCEL_RESERVE, EDIT_RESERVE }
+        public Conf2ReserveType type;
         public string reserveId;
         public string value;
     }
@@ -322,7 +326,8 @@ namespace WELSAVEL.IxroRo.Params
         public const int DESKTOP_SHARE = 8;
         public const int LOCAL_RECORD = 9;
         public const int SubscribeUserAudio = 10;
-        public int type;
+        public enum Conf2MediaType { All, UploadAudio, UploadVideo, AudioOutPut, SubscribeVideo, Camera, Cnd, Record, LocalRecord, Screen, SubscribeAudio }
+        public Conf2MediaType type;
         public int confId;
         public bool on;
         public string uri;

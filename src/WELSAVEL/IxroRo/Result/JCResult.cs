@@ -16,6 +16,14 @@ namespace WELSAVEL.IxroRo.Result
             this.longValue = 0;
         }
 
+        internal JCResult(bool succ, int cookie)
+        {
+            this.succ = succ;
+            this.cookie = cookie;
+            this.error = 0;
+            this.longValue = 0;
+        }
+
         internal JCResult(bool succ, long longValue)
         {
             this.succ = succ;

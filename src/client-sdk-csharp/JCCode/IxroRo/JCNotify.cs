@@ -1,4 +1,4 @@
-using Zenvato.Mtc;
+using Juphoon.Mtc;
 
 namespace WELSAVEL.IxroRo.Notify
 {

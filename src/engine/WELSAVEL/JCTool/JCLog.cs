@@ -1,4 +1,5 @@
 using System;
+using Juphoon.Mtc;
 using Newtonsoft.Json.Linq;
 using WELSAVEL.IxroRo.Notify;
 using System.Collections.Generic;
@@ -90,7 +91,7 @@ namespace WELSAVEL.JCTool
             return _logLevel;
         }
 
-        internal static void info(string type, string format, object[] objects)
+        internal static void info(string type, string format, params object[] objects)
         {
             if (_logLevel == JCLogLevel.Info)
             {
@@ -104,7 +105,7 @@ namespace WELSAVEL.JCTool
             }
         }
 
-        internal static void error(string type, string format, object[] objects)
+        internal static void error(string type, string format, params object[] objects)
         {
             if (_logLevel == JCLogLevel.Error || _logLevel == JCLogLevel.Info)
             {

@@ -177,7 +177,7 @@ namespace WELSAVEL.MtcSdk
             }
             else if (param.type == IxroRo.Params.JCVideoRenderParamType.Rotate)
             {
-                ZmfVideo.RenderRotate(param.view, param.angle);
+                ZmfVideo.RenderRotate(param.view, (int)param.angle);
             }
 
             return new IxroRo.Result.JCResult(false);

@@ -7,6 +7,7 @@ using WELSAVEL.JCTool;
 using WELSAVEL.IxroRo.Params;
 using Juphoon.Zmf;
 using WELSAVEL.JCClient;
+using JCContext = WELSAVEL.IxroRo.Result.JCResult;
 namespace WELSAVEL.JCMediaDevice
 {
     /// <summary>
@@ -1090,7 +1091,7 @@ namespace WELSAVEL.JCMediaDevice
             int wh = width * height;
             Byte[] videoFileCaptureData = new Byte[(wh) + (wh >> 1)];
 
-            ZmfVideo.ConvertToI420(videoFileCaptureData, format, srcFrame, (uint)(4 * wh), width, height, 0, 0, ref width, ref height, 0);
+            ZmfVideo.ConvertToI420(videoFileCaptureData, (int)format, srcFrame, (uint)(4 * wh), width, height, 0, 0, ref width, ref height, 0);
             // 按 I420 类型读入
             ZmfVideo.OnVideoCapture(_videoFileCaptureId, ZmfVideo.FaceType.Normal, ZmfVideo.RotationAngle.None,
                 ZmfVideo.RotationAngle.None, ref width, ref height, videoFileCaptureData, new IntPtr());

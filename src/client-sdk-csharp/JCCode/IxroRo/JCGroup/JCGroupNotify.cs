@@ -4,7 +4,7 @@ namespace WELSAVEL.IxroRo.Notify
 
     using WELSAVEL.JCTool;
 
-    using Zenvato.Mtc;
+    using Juphoon.Mtc;
 
     internal class JCGroupNotify
     {

@@ -2,7 +2,6 @@ namespace WELSAVEL.IxroRo.Notify
 {
     using WELSAVEL.JCTool;
 
-    using Zenvato.Mtc;
 
     class JCMediaNotify
     {
@@ -14,5 +13,14 @@ namespace WELSAVEL.IxroRo.Notify
             EventId = eventId;
             Json = json;
         }
+    }
+
+    /// <summary>
+    /// ZMF 事件号（ZmfEngine.ZmfCb 收到的 eventId）
+    /// </summary>
+    static class JCMediaEvent
+    {
+        internal const int AUDIO_ERROR_OCCURRED = 2;
+        internal const int VIDEO_ERROR_OCCURRED = 12;
     }
 }

@@ -3,7 +3,7 @@ namespace WELSAVEL.IxroRo.Notify
     using WELSAVEL.JCTool;
     using WELSAVEL.MtcSdk;
 
-    using Zenvato.Mtc;
+    using Juphoon.Mtc;
 
     internal class JCMessageSendOk
     {

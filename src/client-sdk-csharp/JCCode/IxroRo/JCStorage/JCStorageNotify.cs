@@ -5,7 +5,7 @@ namespace WELSAVEL.IxroRo.Notify
     using WELSAVEL.JCTool;
     using WELSAVEL.MtcSdk;
 
-    using Zenvato.Mtc;
+    using Juphoon.Mtc;
 
     class JCStorageProgress
     {

@@ -1,0 +1,20 @@
+// Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcCallExt, written from the callers in src/.
+// It holds only the members that src/ calls.
+using System;
+
+namespace Juphoon.Mtc
+{
+    public static partial class MtcCallExt
+    {
+
+        public static string Mtc_CallGetServerCallId(uint p1)
+        {
+            return "";
+        }
+
+        public static int Mtc_CallQueryMissed()
+        {
+            return Mtc.ZFAILED;
+        }
+    }
+}
