@@ -50,8 +50,26 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_CliLogin(uint p1, string p2)
+        public static int Mtc_CliLogin(uint option, string address)
         {
+            string account = MtcUe.opened;
+            if (account == null)
+            {
+                return Mtc.ZFAILED;
+            }
+            MtcUe.Account found;
+            lock (MtcUe.accounts)
+            {
+                MtcUe.accounts.TryGetValue(account, out found);
+            }
+            if (found == null || found.password != MtcUeDb.password)
+            {
+                int code = found == null ? MTC_CLI_REG_ERR_INVALID_USER : MTC_CLI_REG_ERR_AUTH_FAILED;
+                Mtc.notify(MtcCliServerLoginDidFailNotification, 0, "{\"" + MtcCliStatusCodeKey + "\":" + code + "}");
+                return Mtc.ZOK;
+            }
+            MtcUe.logined = found;
+            Mtc.notify(MtcCliServerLoginOkNotification, 0, "{}");
             return Mtc.ZOK;
         }
 
@@ -65,8 +83,13 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_CliOpen(string p1)
+        public static int Mtc_CliOpen(string account)
         {
+            if (string.IsNullOrEmpty(account))
+            {
+                return Mtc.ZFAILED;
+            }
+            MtcUe.opened = account;
             return Mtc.ZOK;
         }
 

@@ -1,11 +1,48 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcUe, written from the callers in src/.
 // It holds only the members that src/ calls.
 using System;
+using System.Collections.Generic;
 
 namespace Juphoon.Mtc
 {
     public static partial class MtcUe
     {
+        /// <summary>An account of the stand-in's service.</summary>
+        internal class Account
+        {
+            internal string id;
+            internal string uid;
+            internal string password;
+            internal Dictionary<string, string> properties = new Dictionary<string, string>();
+        }
+
+        // MtcUeReasonKey codes, as JCAccount reads them
+        internal const int REASON_ACCOUNT_EXIST = 0;
+        internal const int REASON_ACCOUNT_NOT_EXIST = 1;
+        internal const int REASON_AUTH_CODE_ERROR = 2;
+        internal const int REASON_PASSWORD_ERROR = 9;
+
+        /// <summary>Accounts by id; the account opened by Mtc_CliOpen; the logged-in account.</summary>
+        internal static readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+        internal static string opened;
+        internal static Account logined;
+        private static int _lastUid;
+
+        /// <summary>Adds an account; null when the id is taken.</summary>
+        internal static Account create(string id, string password)
+        {
+            lock (accounts)
+            {
+                if (id == null || accounts.ContainsKey(id))
+                {
+                    return null;
+                }
+                Account account = new Account { id = id, password = password, uid = "uid" + (++_lastUid) };
+                accounts[id] = account;
+                return account;
+            }
+        }
+
         public const int MTC_UE_AUTHCODE_BYSMS = 1;
         public static readonly string MtcUeChangePasswordDidFailNotification = "MtcUeChangePasswordDidFailNotification";
         public static readonly string MtcUeChangePasswordOkNotification = "MtcUeChangePasswordOkNotification";
@@ -33,8 +70,17 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_UeCreate(int p1, string p2, string p3)
+        public static int Mtc_UeCreate(int option, string account, string password)
         {
+            Account created = create(account, password);
+            if (created == null)
+            {
+                Mtc.notify(MtcUeCreateDidFailNotification, 0, "{\"" + MtcUeReasonKey + "\":" + REASON_ACCOUNT_EXIST + "}");
+            }
+            else
+            {
+                Mtc.notify(MtcUeCreateOkNotification, 0, "{}");
+            }
             return Mtc.ZOK;
         }
 
@@ -55,12 +101,14 @@ namespace Juphoon.Mtc
 
         public static string Mtc_UeGetUid()
         {
-            return "";
+            Account account = logined;
+            return account == null ? "" : account.uid;
         }
 
         public static string Mtc_UeGetUri()
         {
-            return "";
+            Account account = logined;
+            return account == null ? "" : MtcUser.Mtc_UserFormUri(3, account.id);
         }
 
         public static int Mtc_UeQueryAccountX(uint p1, string p2, string p3)

@@ -6,6 +6,8 @@ namespace Juphoon.Mtc
 {
     public static partial class MtcUeDb
     {
+        internal static string password;
+
 
         public static string Mtc_UeDbGetUserName()
         {
@@ -47,8 +49,9 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_UeDbSetPassword(string p1)
+        public static int Mtc_UeDbSetPassword(string value)
         {
+            password = value;
             return Mtc.ZOK;
         }
 

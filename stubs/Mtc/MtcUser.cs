@@ -18,19 +18,21 @@ namespace Juphoon.Mtc
         public const string MTC_USER_ID_WECHAT = "MTC_USER_ID_WECHAT";
         public const string MTC_USER_ID_WEIBO = "MTC_USER_ID_WEIBO";
 
-        public static string Mtc_UserFormUri(uint p1, string p2)
+        public static string Mtc_UserFormUri(uint type, string id)
         {
-            return "";
+            return "[" + (type == 2 ? "email" : "username") + ":" + id + "@standin]";
         }
 
-        public static string Mtc_UserGetId(string p1)
+        public static string Mtc_UserGetId(string uri)
         {
-            return "";
+            int start = uri == null ? -1 : uri.IndexOf(':');
+            int end = uri == null ? -1 : uri.LastIndexOf('@');
+            return start < 0 || end < start ? "" : uri.Substring(start + 1, end - start - 1);
         }
 
-        public static int Mtc_UserIsValidUri(string p1)
+        public static int Mtc_UserIsValidUri(string uri)
         {
-            return Mtc.ZOK;
+            return Mtc_UserGetId(uri) == "" ? 0 : 1;
         }
     }
 }

@@ -44,6 +44,19 @@ namespace WELSAVEL.Tests
             }
         }
 
+        /// <summary>Logs in as JCClient.login does (an unknown user is created) and waits for the answer.</summary>
+        internal static void login(string account, string password = "secret")
+        {
+            JCLoginParam param = new JCLoginParam();
+            param.account = account;
+            param.password = password;
+            param.appkey = "test-appkey";
+            param.server = "http:localhost:8080";
+            Assert.True(start().login(param).succ);
+            JCNotify notify = waitFor(n => n.notifyType == JCNotifyType.Cli && n.cliNotify.type != JCCliNotifyType.DidLogout);
+            Assert.Equal(JCCliNotifyType.LoginOk, notify.cliNotify.type);
+        }
+
         /// <summary>Waits for a notification that matches, seen after this call or not yet taken.</summary>
         internal static JCNotify waitFor(Func<JCNotify, bool> match, int timeoutMs = 5000)
         {
