@@ -121,11 +121,6 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_Conf2CancelReserve(uint p1, string p2)
-        {
-            return Mtc.ZOK;
-        }
-
         public static int Mtc_Conf2ChangeChairman(uint p1, uint p2, string p3)
         {
             return Mtc.ZOK;
@@ -147,11 +142,6 @@ namespace Juphoon.Mtc
         }
 
         public static int Mtc_Conf2DspSetRxAnr(uint p1, int p2, int p3)
-        {
-            return Mtc.ZOK;
-        }
-
-        public static int Mtc_Conf2EditReserve(uint p1, string p2, string p3)
         {
             return Mtc.ZOK;
         }
@@ -211,27 +201,7 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_Conf2Query(uint p1, int p2, int p3, int p4)
-        {
-            return Mtc.ZOK;
-        }
-
         public static int Mtc_Conf2QueryGoing(uint p1, string p2)
-        {
-            return Mtc.ZOK;
-        }
-
-        public static int Mtc_Conf2QueryReserve(uint p1, string p2)
-        {
-            return Mtc.ZOK;
-        }
-
-        public static int Mtc_Conf2Refresh(uint p1, long p2)
-        {
-            return Mtc.ZOK;
-        }
-
-        public static int Mtc_Conf2Reserve(uint p1, string p2)
         {
             return Mtc.ZOK;
         }
