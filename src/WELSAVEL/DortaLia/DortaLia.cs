@@ -3172,7 +3172,7 @@ namespace WELSAVEL.DortaLia
             info.Password = tmpInfo.Value<String>(MtcConf2.MtcConfPwdKey);
             info.Title = tmpInfo.Value<String>(MtcConf2.MtcConfTitleNameKey);
             info.Creator = MtcEngine.shared().userUriToUserId(tmpInfo.Value<String>(MtcConf2.MtcConfCreaterIdentityKey));
-            info.MediaType = (DortaLiaReserveInfoMediaType)tmpInfo.Value<int>(MtcConf2.MtcConfIsVideoTypeKey);
+            info.MediaType = (DortaLiaReserveInfoMediaType)tmpInfo.Value<int>(MtcConf2.MtcConfIsOpenedVideoKey);
             info.StartTime = tmpInfo.Value<long>(MtcConf2.MtcConfStartKey);
             info.Duration = tmpInfo.Value<int>(MtcConf2.MtcConfKeepDurationKey);
 
