@@ -167,12 +167,12 @@ namespace WELSAVEL.JCDoodle
                     JObject brush = (JObject)actionInfoJson[MtcDoodle.MtcDoodleBrushKey];
 
                     // "width", uint类型
-                    float width = (float)brush[MtcDoodle.MtcDoodleWidthKey];
+                    float width = (float?)brush[MtcDoodle.MtcDoodleWidthKey] ?? 0;
                     builder.paintStrokeWidth(width);
 
                     // "color", 16进制 0xffff0000
-                    uint color = (uint)brush[MtcDoodle.MtcDoodleColorKey];
-                    Color painColor = JCUtils.ColorFromUint(color);
+                    uint? color = (uint?)brush[MtcDoodle.MtcDoodleColorKey];
+                    Color painColor = color.HasValue ? JCUtils.ColorFromUint(color.Value) : Colors.Transparent;
                     builder.paintColor(painColor);
 
                     switch (actionType)
