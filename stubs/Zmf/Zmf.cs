@@ -1,7 +1,7 @@
 // Stand-in for the vendor's media engine (Juphoon.Zmf), written from the callers in src/.
 // It holds one camera, one microphone, one speaker, one desktop and one window with stable ids
 // and names; it tracks capture, audio input and output per id and the sources each view renders.
-// No device or renderer is driven: a snapshot is a blank image, a frame is only converted and kept.
+// No device or renderer is driven: a snapshot is a blank image; a pushed frame makes its source capture.
 // Errors are sent as ZMF events through the callback given at initialisation, from the delivery thread.
 using System;
 using System.Collections.Generic;
@@ -94,6 +94,15 @@ namespace Juphoon.Zmf
             return Mtc.ZOK;
         }
 
+        internal static int stopAll(HashSet<string> running)
+        {
+            lock (running)
+            {
+                running.Clear();
+            }
+            return Mtc.ZOK;
+        }
+
         /// <summary>Stops id; fails when it was not running.</summary>
         internal static int stop(HashSet<string> running, string id)
         {
@@ -140,11 +149,7 @@ namespace Juphoon.Zmf
 
         public static int InputStopAll()
         {
-            lock (ZmfDevices.runningInputs)
-            {
-                ZmfDevices.runningInputs.Clear();
-            }
-            return Mtc.ZOK;
+            return ZmfDevices.stopAll(ZmfDevices.runningInputs);
         }
 
         public static int OutputGetCount() { return 1; }
@@ -158,11 +163,7 @@ namespace Juphoon.Zmf
 
         public static int OutputStopAll()
         {
-            lock (ZmfDevices.runningOutputs)
-            {
-                ZmfDevices.runningOutputs.Clear();
-            }
-            return Mtc.ZOK;
+            return ZmfDevices.stopAll(ZmfDevices.runningOutputs);
         }
     }
 
@@ -193,11 +194,7 @@ namespace Juphoon.Zmf
 
         public static int Terminate()
         {
-            lock (ZmfDevices.captures)
-            {
-                ZmfDevices.captures.Clear();
-            }
-            return Mtc.ZOK;
+            return ZmfDevices.stopAll(ZmfDevices.captures);
         }
 
         public static int CameraGetCount() { return 1; }
