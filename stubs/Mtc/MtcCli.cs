@@ -1,5 +1,6 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcCli, written from the callers in src/.
-// It holds only the members that src/ calls.
+// It holds only the members that src/ calls: the login service over MtcUe's account store (login,
+// logout, close), the device id, and the network state (losing it while logged in reconnects).
 using System;
 
 namespace Juphoon.Mtc
@@ -30,19 +31,30 @@ namespace Juphoon.Mtc
         public static readonly string MtcCliServerLogoutedNotification = "MtcCliServerLogoutedNotification";
         public static readonly string MtcCliStatusCodeKey = "MtcCliStatusCodeKey";
 
-        public static int Mtc_CliApplyDevId(string p1)
+        private static string _devId;
+        private static int _network = MTC_ANET_UNKNOWN;
+
+        public static int Mtc_CliApplyDevId(string devId)
         {
+            _devId = devId;
             return Mtc.ZOK;
         }
 
         public static int Mtc_CliClose()
         {
+            MtcUe.opened = null;
+            MtcUe.logined = null;
             return Mtc.ZOK;
         }
 
+        /// <summary>The device id applied at login, else one made for this process.</summary>
         public static string Mtc_CliGetDevId()
         {
-            return "";
+            if (string.IsNullOrEmpty(_devId))
+            {
+                _devId = Guid.NewGuid().ToString("N");
+            }
+            return _devId;
         }
 
         public static int Mtc_CliGetState()
@@ -57,29 +69,41 @@ namespace Juphoon.Mtc
             {
                 return Mtc.ZFAILED;
             }
-            MtcUe.Account found;
-            lock (MtcUe.accounts)
+            MtcUe.Account found = MtcUe.find(account);
+            int code = string.IsNullOrEmpty(MtcUeDb.appKey) ? MTC_CLI_REG_ERR_APP_KEY
+                : string.IsNullOrEmpty(MtcUeDb.network) ? MTC_CLI_REG_ERR_NETWORK
+                : found == null ? MTC_CLI_REG_ERR_INVALID_USER
+                : found.password != MtcUeDb.password ? MTC_CLI_REG_ERR_AUTH_FAILED : MTC_CLI_ERR_NO;
+            MtcUe.logined = code == MTC_CLI_ERR_NO ? found : null;
+            if (code != MTC_CLI_ERR_NO)
             {
-                MtcUe.accounts.TryGetValue(account, out found);
-            }
-            if (found == null || found.password != MtcUeDb.password)
-            {
-                int code = found == null ? MTC_CLI_REG_ERR_INVALID_USER : MTC_CLI_REG_ERR_AUTH_FAILED;
                 Mtc.notify(MtcCliServerLoginDidFailNotification, 0, "{\"" + MtcCliStatusCodeKey + "\":" + code + "}");
                 return Mtc.ZOK;
             }
-            MtcUe.logined = found;
             Mtc.notify(MtcCliServerLoginOkNotification, 0, "{}");
             return Mtc.ZOK;
         }
 
+        /// <summary>Fails when no one is logged in.</summary>
         public static int Mtc_CliLogout()
         {
+            if (MtcUe.logined == null)
+            {
+                return Mtc.ZFAILED;
+            }
+            MtcUe.logined = null;
+            Mtc.notify(MtcCliServerDidLogoutNotification, 0, "{\"" + MtcCliStatusCodeKey + "\":" + MTC_CLI_ERR_NO + "}");
             return Mtc.ZOK;
         }
 
-        public static int Mtc_CliNetworkChanged(int p1)
+        /// <summary>While logged in, losing the network starts reconnecting and getting it back reconnects.</summary>
+        public static int Mtc_CliNetworkChanged(int network)
         {
+            if (MtcUe.logined != null && network != _network)
+            {
+                Mtc.notify(network == MTC_ANET_UNAVAILABLE ? MtcCliReconnectingNotification : MtcCliReconnectOkNotification, 0, "{}");
+            }
+            _network = network;
             return Mtc.ZOK;
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcUeDb, written from the callers in src/.
-// It holds only the members that src/ calls.
+// It holds only the members that src/ calls: the settings the login service reads (app key,
+// server, user name, password).
 using System;
 
 namespace Juphoon.Mtc
@@ -7,15 +8,18 @@ namespace Juphoon.Mtc
     public static partial class MtcUeDb
     {
         internal static string password;
-
+        internal static string appKey;
+        internal static string network;
+        private static string _userName;
 
         public static string Mtc_UeDbGetUserName()
         {
-            return "";
+            return _userName ?? "";
         }
 
-        public static int Mtc_UeDbSetAppKey(string p1)
+        public static int Mtc_UeDbSetAppKey(string value)
         {
+            appKey = value;
             return Mtc.ZOK;
         }
 
@@ -44,8 +48,9 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_UeDbSetNetwork(string p1)
+        public static int Mtc_UeDbSetNetwork(string value)
         {
+            network = value;
             return Mtc.ZOK;
         }
 
@@ -85,8 +90,9 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_UeDbSetUserName(string p1)
+        public static int Mtc_UeDbSetUserName(string value)
         {
+            _userName = value;
             return Mtc.ZOK;
         }
 

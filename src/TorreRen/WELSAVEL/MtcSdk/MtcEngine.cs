@@ -1139,7 +1139,7 @@ namespace WELSAVEL.MtcSdk
 
             JCCliNotifyDidLogout obj = new JCCliNotifyDidLogout();
             obj.statusCode = MtcCli.MTC_CLI_ERR_NO;
-            dealNotify(MtcCli.MtcCliServerDidLogoutNotification, 0, JCJson.objToJson(obj));
+            dealNotify(MtcCli.MtcCliServerDidLogoutNotification, 0, "{\"" + MtcCli.MtcCliStatusCodeKey + "\":" + obj.statusCode + "}");
         }
 
         const string logTitle = "MtcEngine";
