@@ -403,7 +403,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifyQueryAccount(int cookie, bool success, JCAccountReason reason)
         {
-            JCLog.info(JCAccountTag, "NotifyQueryAccount cookie:%d success:%d reason:%d", cookie, success, reason);
+            JCLog.info(JCAccountTag, "NotifyQueryAccount cookie:{0} success:{1} reason:{2}", cookie, success, reason);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnQueryAccount(cookie, success, reason);
@@ -412,7 +412,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifyRequestAutoCode(int cookie, bool success, JCAccountReason reason)
         {
-            JCLog.info(JCAccountTag, "NotifyRequestAutoCode cookie:%d success:%d reason:%d", cookie, success, reason);
+            JCLog.info(JCAccountTag, "NotifyRequestAutoCode cookie:{0} success:{1} reason:{2}", cookie, success, reason);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnRequestAuthCode(cookie, success, reason);
@@ -421,7 +421,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifyRegister(int cookie, bool success, JCAccountReason reason)
         {
-            JCLog.info(JCAccountTag, "NotifyRegister cookie:%d success:%d reason:%d", cookie, success, reason);
+            JCLog.info(JCAccountTag, "NotifyRegister cookie:{0} success:{1} reason:{2}", cookie, success, reason);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnRegister(cookie, success, reason);
@@ -430,7 +430,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifyResetPassword(int cookie, bool success, JCAccountReason reason)
         {
-            JCLog.info(JCAccountTag, "NotifyResetPassword cookie:%d success:%d reason:%d", cookie, success, reason);
+            JCLog.info(JCAccountTag, "NotifyResetPassword cookie:{0} success:{1} reason:{2}", cookie, success, reason);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnResetPassword(cookie, success, reason);
@@ -439,7 +439,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifyChangePassword(int cookie, bool success, JCAccountReason reason)
         {
-            JCLog.info(JCAccountTag, "NotifyChangePassword cookie:%d success:%d reason:%d", cookie, success, reason);
+            JCLog.info(JCAccountTag, "NotifyChangePassword cookie:{0} success:{1} reason:{2}", cookie, success, reason);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnChangePassword(cookie, success, reason);
@@ -448,7 +448,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifyFetchPassword(int cookie, bool success, string password, JCAccountReason reason)
         {
-            JCLog.info(JCAccountTag, "NotifyFetchPassword cookie:%d success:%d reason:%d", cookie, success, reason);
+            JCLog.info(JCAccountTag, "NotifyFetchPassword cookie:{0} success:{1} reason:{2}", cookie, success, reason);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnFetchPassword(cookie, success, password, reason);
@@ -457,7 +457,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifySetProperties(int cookie, bool success)
         {
-            JCLog.info(JCAccountTag, "NotifySetProperties cookie:%d success:%d", cookie, success);
+            JCLog.info(JCAccountTag, "NotifySetProperties cookie:{0} success:{1}", cookie, success);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnSetUserPropertiesResult(cookie, success);
@@ -466,7 +466,7 @@ namespace WELSAVEL.JCAccount
 
         private void NotifyGetProperty(int cookie, bool success, Dictionary<string, string> properties)
         {
-            JCLog.info(JCAccountTag, "NotifyGetProperty cookie:%d success:%d", cookie, success);
+            JCLog.info(JCAccountTag, "NotifyGetProperty cookie:{0} success:{1}", cookie, success);
             foreach (JCAccountCallback cb in mCallbacks)
             {
                 cb.OnGetUserPropertiesResult(cookie, success, properties);

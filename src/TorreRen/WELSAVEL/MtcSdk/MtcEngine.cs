@@ -1194,7 +1194,7 @@ namespace WELSAVEL.MtcSdk
                 //账号创建
                 else if (string.Equals(name, MtcUe.MtcUeCreateOkNotification))
                 {
-                    if (_loginParam != null && _loginParam.autoCreate)
+                    if (cookie == 0 && _loginParam != null && _loginParam.autoCreate)
                     {
                         JCLog.info(logTitle, "账号创建成功，重新登陆");
                         MtcCli.Mtc_CliLogin((uint)MtcCli.MTC_LOGIN_OPTION_PREEMPTIVE, "0.0.0.0");
@@ -1203,7 +1203,7 @@ namespace WELSAVEL.MtcSdk
                 }
                 else if (string.Equals(name, MtcUe.MtcUeCreateDidFailNotification))
                 {
-                    if (_loginParam != null && _loginParam.autoCreate)
+                    if (cookie == 0 && _loginParam != null && _loginParam.autoCreate)
                     {
                         JCLog.info(logTitle, "账号创建失败");
 
