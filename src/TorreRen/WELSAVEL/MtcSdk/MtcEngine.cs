@@ -961,8 +961,8 @@ namespace WELSAVEL.MtcSdk
         internal JCResult fetchGroup(JCFetchGroupParam param)
         {
             _cookie++;
-            int ret = MtcGroup.Mtc_GroupRefresh(_cookie, param.groupId, param.updateTime);
-            if (param.groupId != null && ret == Juphoon.Mtc.Mtc.ZOK)
+            //先登记包装操作，应答可能在接口返回前到达
+            if (param.groupId != null)
             {
                 MtcWrapOperation wrapDo = new MtcWrapOperation();
                 wrapDo._fetchGroupInfoParam = param;
@@ -971,6 +971,7 @@ namespace WELSAVEL.MtcSdk
 
                 _wrapOperations.Add(wrapDo);
             }
+            int ret = MtcGroup.Mtc_GroupRefresh(_cookie, param.groupId, param.updateTime);
             return new JCResult(ret == Mtc.ZOK, (int)_cookie);
         }
 
