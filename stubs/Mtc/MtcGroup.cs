@@ -40,15 +40,14 @@ namespace Juphoon.Mtc
         public static readonly string MtcGroupTagKey = "MtcGroupTagKey";
         public static readonly string MtcGroupUserUriKey = "MtcGroupUserUriKey";
 
-
         // relation types as JCGroup sends them; RidType 0 names a group, 1 a user
-        internal const int RELATION_OWNER = 257;
-        internal const int RID_TYPE_GROUP = 0;
-        internal const int RID_TYPE_USER = 1;
+        private const int RELATION_OWNER = 257;
+        private const int RID_TYPE_GROUP = 0;
+        private const int RID_TYPE_USER = 1;
         // ReasonCode of the failures
-        internal const int REASON_NOT_FOUND = 1;
-        internal const int REASON_NOT_MEMBER = 2;
-        internal const int REASON_NOT_OWNER = 3;
+        private const int REASON_NOT_FOUND = 1;
+        private const int REASON_NOT_MEMBER = 2;
+        private const int REASON_NOT_OWNER = 3;
 
         /// <summary>A member of a group, and when it was added and last changed.</summary>
         private class Relation
