@@ -11,7 +11,7 @@ namespace Juphoon.Mtc
         public const int MTC_CONF_COMPOSITE_SCREENSHARE_I = 4;
         public const int MTC_CONF_MEDIA_AUDIO = 8;
         public const int MTC_CONF_MEDIA_VIDEO = 16;
-        public const int MTC_CONF_MEDIA_ALL = 32;
+        public const int MTC_CONF_MEDIA_ALL = MTC_CONF_MEDIA_AUDIO | MTC_CONF_MEDIA_VIDEO;
         public const int MTC_CONF_MODE_VIEW_FREEDOM = 64;
         public const int MTC_CONF_PS_OFF = 128;
         public const int MTC_CONF_PS_MIN = 256;
