@@ -155,7 +155,7 @@ namespace WELSAVEL.DortaLia
         // 处理会议消息
         public void DealNotify(String name, int cookie, String info)
         {
-            if (_proxyMode && name.StartsWith("MtcConf2"))
+            if (_proxyMode && (name.StartsWith("MtcConf2") || name.StartsWith("MtcSgw")))
             {
                 MtcEngine.shared().dealNotify(name, (uint)cookie, info);
             }

@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Juphoon.Mtc;
+using Newtonsoft.Json.Linq;
+using WELSAVEL.DortaLia;
+using WELSAVEL.IxroRo.Notify;
+using WELSAVEL.IxroRo.Params;
+using WELSAVEL.MtcSdk;
+using Xunit;
+
+namespace WELSAVEL.Tests
+{
+    /// <summary>
+    /// The meeting channel below DortaLia (which holds JCClient and cannot load under Mono): MtcEngine's conf2
+    /// methods with the params DortaLia builds, and the JCConf2Notify objects DortaLia's onNotify consumes.
+    /// </summary>
+    public class MeetingTests
+    {
+        static MtcEngine engine
+        {
+            get { return Engine.start(); }
+        }
+
+        /// <summary>Logs in as user and starts (or joins) as DortaLia.Start/Join do; returns the conf id.</summary>
+        internal static int enter(string user, string number, bool start, Dictionary<string, string> config = null)
+        {
+            Engine.login(user);
+            Conf2Join param = new Conf2Join();
+            param.type = start ? Conf2Join.Conf2JoinType.STARTDELIVERY : Conf2Join.Conf2JoinType.JOIN;
+            param.confNumber = number;
+            param.video = true;
+            param.displayName = user;
+            param.setConfig(config);
+            var result = engine.conf2Join(param);
+            Assert.True(result.succ);
+            return (int)result.longValue;
+        }
+
+        /// <summary>enter, then both join answers DortaLia waits for; returns the message-join-ok.</summary>
+        internal static JCConf2JoinOk joined(string user, string number, bool start, Dictionary<string, string> config = null)
+        {
+            int confId = enter(user, number, start, config);
+            Assert.NotNull(conf2(JCConf2NotifyType.CONF2_JOIN_OK, n => n.joinOk.confId == confId));
+            return conf2(JCConf2NotifyType.CONF2_MSG_JOIN_OK, n => n.joinOk.confId == confId).joinOk;
+        }
+
+        internal static JCConf2Notify conf2(JCConf2NotifyType type, Func<JCConf2Notify, bool> match)
+        {
+            return answer(type, n => match(n.conf2Notify)).conf2Notify;
+        }
+
+        internal static JCNotify answer(JCConf2NotifyType type, Func<JCNotify, bool> match)
+        {
+            JCNotify notify = Engine.waitFor(n => n.notifyType == JCNotifyType.Conf2 && n.conf2Notify.type == type && match(n));
+            Assert.NotNull(notify);
+            return notify;
+        }
+
+        internal static string uri(string user)
+        {
+            return MtcUser.Mtc_UserFormUri(3, user);
+        }
+
+        static List<DortaLiaParticipant> members(string json)
+        {
+            return DortaLiaParticipant.JsonToParticipants(json);
+        }
+
+        static bool leave(int confId, Conf2Leave.Conf2LeaveType type)
+        {
+            return engine.conf2Leave(new Conf2Leave { confId = confId, type = type }).succ;
+        }
+
+        [Fact]
+        public void startAndJoinFillTheInfoAndRecogniseSelf()
+        {
+            var config = new Dictionary<string, string> { { "Title", "weekly" }, { "Password", "pw" } };
+            JCConf2JoinOk a = joined("meet-a1", "71001", true, config);
+            DortaLiaInfo info = new DortaLiaInfo(a.confId);
+            info.UpdatePropertyWithJson(a.confInfo);
+            Assert.Equal(new object[] { "71001", "weekly", "pw", "meet-a1" }, new object[] { info.ConfNumber, info.Title, info.Password, info.Creator });
+            DortaLiaParticipant self = members(a.memberList).Single();
+            Assert.True(self.UserId == "meet-a1" && self.IsChairman && self.IsJoined);
+
+            JCConf2JoinOk b = joined("meet-b1", "71001", false, config);
+            Assert.Equal(new[] { "meet-a1", "meet-b1" }, members(b.memberList).Select(p => p.UserId));
+            Assert.False(members(b.memberList)[1].IsChairman);
+            // the starter hears of b twice, as DortaLia pairs them: the join message and the Joined event
+            Assert.Equal("meet-b1", members(conf2(JCConf2NotifyType.CONF2_ADD_PARTICIPANT, n => n.addParticipant.confId == a.confId && !n.addParticipant.isJsmsNotify).addParticipant.memberList)[0].UserId);
+            Assert.Equal(uri("meet-b1"), conf2(JCConf2NotifyType.CONF2_ADD_PARTICIPANT, n => n.addParticipant.confId == a.confId && n.addParticipant.isJsmsNotify).addParticipant.memberList);
+        }
+
+        [Fact]
+        public void joinFailsOnPasswordLockCapacityAndUnknownNumber()
+        {
+            JCConf2JoinOk a = joined("meet-a2", "71002", true, new Dictionary<string, string> { { "Capacity", "2" } });
+            Func<string, Dictionary<string, string>, int> fail = (number, config) =>
+            {
+                int confId = enter("meet-b2", number, false, config);
+                return conf2(JCConf2NotifyType.CONF2_JOIN_FAIL, n => n.joinFail.confId == confId).joinFail.reason;
+            };
+            Assert.Equal(2506, fail("71002", new Dictionary<string, string> { { "Password", "wrong" } }));
+            Assert.Equal(2517, fail("71999", null));
+            int again = enter("meet-b2", "71002", true);
+            Assert.Equal(2523, conf2(JCConf2NotifyType.CONF2_JOIN_FAIL, n => n.joinFail.confId == again).joinFail.reason);
+
+            joined("meet-c2", "71002", false);
+            Assert.Equal(2106, fail("71002", null));
+
+            Assert.True(engine.conf2Lock(new Conf2Lock { confId = a.confId, conf2Lock = true }).succ);
+            conf2(JCConf2NotifyType.CONF2_COMMAND_RECEIVED, n => n.commandReceived.confId == a.confId && n.commandReceived.type == MtcConf2.MtcConfMessageTypeLockKey);
+            Assert.Equal(2505, fail("71002", null));
+        }
+
+        [Fact]
+        public void leaveAndStopByChairmanAndByMember()
+        {
+            JCConf2JoinOk a = joined("meet-a3", "71003", true);
+            JCConf2JoinOk b = joined("meet-b3", "71003", false);
+            Assert.True(leave(b.confId, Conf2Leave.Conf2LeaveType.LEAVE));
+            Assert.Equal(2001, conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == b.confId).leave.reason);
+            Assert.Equal(uri("meet-b3"), conf2(JCConf2NotifyType.CONF2_REMOVE_PARTICIPANT, n => n.removeParticipant.confId == a.confId).removeParticipant.uri);
+
+            b = joined("meet-b3", "71003", false);
+            // a member's Terminate fails with the reason DortaLia retries once and then leaves on
+            Assert.True(leave(b.confId, Conf2Leave.Conf2LeaveType.Terminate));
+            Assert.Equal(2500, conf2(JCConf2NotifyType.CONF2_TERMINATE_FAIL, n => n.terminateFail.confId == b.confId).terminateFail.reason);
+            Assert.True(leave(a.confId, Conf2Leave.Conf2LeaveType.Terminate));
+            Assert.Equal(2005, conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == a.confId).leave.reason);
+            Assert.Equal(2005, conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == b.confId).leave.reason);
+            Assert.False(leave(a.confId, Conf2Leave.Conf2LeaveType.LEAVE));
+
+            // Leave2 ends the meeting when the last one leaves
+            a = joined("meet-a3", "71013", true);
+            Assert.True(leave(a.confId, Conf2Leave.Conf2LeaveType.Tumble));
+            conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == a.confId);
+            Assert.Equal(2517, queryGoing("71013").reason);
+        }
+
+        static JCConf2QueryGoingConfResult queryGoing(string number)
+        {
+            bool group = number.StartsWith(DortaLia.DortaLia.QueryByGroupId);
+            Conf2SearchGoing param = new Conf2SearchGoing();
+            param.type = group ? Conf2SearchGoing.JCConf2QueryType.TYPE_GROUP_ID : Conf2SearchGoing.JCConf2QueryType.TYPE_CONF_NUMBER;
+            param.confNumber = number;
+            param.groupId = group ? number.Substring(DortaLia.DortaLia.QueryByGroupId.Length) : null;
+            var result = engine.conf2QueryGoing(param);
+            Assert.True(result.succ);
+            return answer(JCConf2NotifyType.CONF2_QUERY_GOING_CONF, n => n.cookie == result.cookie).conf2Notify.queryGoingConfResult;
+        }
+
+        [Fact]
+        public void queryGoingConfByNumberAndByGroup()
+        {
+            joined("meet-a4", "71004", true, new Dictionary<string, string> { { "Title", "going" } });
+            joined("meet-a4", "grp-71004", true);
+            JCConf2QueryGoingConfResult found = queryGoing("71004");
+            Assert.True(found.succeed);
+            Assert.Equal("going", DortaLiaInfo.JsonToConferenceInfo(found.confInfo).Title);
+            Assert.Equal("meet-a4", members(found.memberList).Single().UserId);
+            Assert.True(queryGoing("groupId:grp-71004").succeed);
+            Assert.Equal(2522, queryGoing("groupId:grp-none").reason);
+        }
+
+        static bool media(int confId, Conf2Media.Conf2MediaType type, bool on, string uri = null)
+        {
+            return engine.conf2Media(new Conf2Media { confId = confId, type = type, on = on, uri = uri, camera = "cam", path = "rec.mp4" }).succ;
+        }
+
+        [Fact]
+        public void mediaChangesComeBackAsParticipantChanges()
+        {
+            var config = new Dictionary<string, string> { { "ParticipantUploadAudio", "1" }, { "Cdn", "rtmp://cdn/71005" } };
+            JCConf2JoinOk a = joined("meet-a5", "71005", true, config);
+            Assert.True(members(a.memberList)[0].IsAudio);
+            // the delivery agent asked for by the webcasting uri is seen, so CDN and record become ready
+            Assert.True(a.deliveryExist);
+
+            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.UploadAudio, false));
+            DortaLiaParticipant self = members(conf2(JCConf2NotifyType.CONF2_PARTICIPANT_CNANGED, n => n.participantChanged.confId == a.confId).participantChanged.memberList)[0];
+            Assert.False(self.IsAudio);
+            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.UploadVideo, true));
+            Assert.True(members(conf2(JCConf2NotifyType.CONF2_PARTICIPANT_CNANGED, n => n.participantChanged.confId == a.confId).participantChanged.memberList)[0].IsVideo);
+
+            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.Screen, true, uri("meet-a5")));
+            JCConf2PropChange prop = conf2(JCConf2NotifyType.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange;
+            Assert.Equal("meet-a5", prop.screenUserId);
+            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.SubscribeVideo, true, prop.screenRenderId));
+            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.Screen, false));
+            Assert.Equal("", conf2(JCConf2NotifyType.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange.screenUserId);
+
+            foreach (var type in new[] { Conf2Media.Conf2MediaType.AudioOutPut, Conf2Media.Conf2MediaType.Camera, Conf2Media.Conf2MediaType.Cnd, Conf2Media.Conf2MediaType.Record, Conf2Media.Conf2MediaType.LocalRecord })
+            {
+                Assert.True(media(a.confId, type, true), type.ToString());
+            }
+            Assert.False(media(a.confId, Conf2Media.Conf2MediaType.SubscribeAudio, true, uri("meet-a5")));
+            Assert.False(media(a.confId, Conf2Media.Conf2MediaType.SubscribeVideo, true, uri("meet-nobody")));
+            Assert.False(media(1, Conf2Media.Conf2MediaType.UploadAudio, true));
+        }
+
+        static bool send(int confId, string type, string content, string to = null)
+        {
+            JObject value = new JObject { { "MESSAGE_TYPE", type }, { "MESSAGE_SENDER", "meet-a6" } };
+            return engine.conf2SendMessage(new Conf2Message { confId = confId, type = value.ToString(), content = content, toUserUri = to }).succ;
+        }
+
+        [Fact]
+        public void propertyMessagesAndStatistics()
+        {
+            JCConf2JoinOk a = joined("meet-a6", "71006", true);
+            JCConf2JoinOk b = joined("meet-b6", "71006", false);
+            Assert.True(engine.conf2SetProperty(new CustomProperty { confId = a.confId, property = "{\"k\":\"v\"}" }).succ);
+            Assert.Equal("{\"k\":\"v\"}", conf2(JCConf2NotifyType.CONF2_PROP_CNANGED, n => n.propChange.confId == b.confId).propChange.userData);
+
+            Assert.True(send(a.confId, "text", "hello"));
+            JCConf2MessageReceived text = conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == a.confId).messageReceived;
+            Assert.Equal(new[] { "text", "hello", "meet-a6" }, new[] { text.type, text.content, text.fromUserId });
+            Assert.True(send(a.confId, "data", "d1", uri("meet-b6")));
+            Assert.Contains("\"data\"", conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == b.confId && n.messageReceived.content == "d1").messageReceived.type);
+            string big = new string('x', 5000);
+            Assert.True(send(a.confId, "data", big));
+            conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == b.confId && n.messageReceived.content == big);
+            Assert.False(send(a.confId, "text", "to nobody", uri("meet-nobody")));
+
+            Assert.True(engine.conf2SendCmd(new Conf2Command { confId = a.confId, name = "Custom", param = "{}" }).succ);
+            JObject stats = JObject.Parse(engine.conf2Statistics(new Conf2Statistics { confId = a.confId, parts = { uri("meet-a6"), uri("meet-b6") } }).stringValue);
+            Assert.Contains("71006", (string)stats["Config"]);
+            Assert.Equal(new[] { "meet-a6", "meet-b6" }, stats["Participants"].Select(p => ((JProperty)p.First).Name));
+        }
+
+        [Fact]
+        public void remoteVolumeAndNetworkPushesMapToUserIds()
+        {
+            JCConf2JoinOk a = joined("meet-a7", "71007", true);
+            engine.dealNotify(MtcConf2.MtcConf2VolumeChangedNotification, 0, "{\"MtcConfIdKey\":" + a.confId + ",\"MtcConfPartpVolumeLstKey\":[{\"MtcConfUserUriKey\":\"" + uri("meet-r7") + "\",\"MtcConfVolumeKey\":\"40\"}]}");
+            Assert.Equal("40", conf2(JCConf2NotifyType.CONF2_VOLUME_CHANGED, n => n.volumeChanged.confId == a.confId).volumeChanged.dicVolume["meet-r7"]);
+            engine.dealNotify(MtcConf2.MtcConf2NetworkStatusChangedNotification, 0, "{\"MtcConfIdKey\":" + a.confId + ",\"MtcConfPartpNetworkStatusListKey\":[{\"MtcConfUserUriKey\":\"" + uri("meet-r7") + "\",\"MtcConfNetworkStatusKey\":3}]}");
+            Assert.Equal("meet-r7", conf2(JCConf2NotifyType.CONF2_NETWORK_STATUSES_CHANGED, n => n.netStatus.confId == a.confId).netStatus.partpNetStatusList[0].userId);
+        }
+    }
+}
