@@ -190,6 +190,12 @@ namespace Juphoon.Mtc
             return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
 
+        /// <summary>How meetings name the logged-in user: its uid when MtcConfDb says so, else its uri; "" when none.</summary>
+        internal static string selfIdentity()
+        {
+            return MtcConfDb.Mtc_ConfDbGetUseUid() == 1 ? MtcUe.Mtc_UeGetUid() : MtcUe.Mtc_UeGetUri();
+        }
+
         /// <summary>The member that holds confId, or null.</summary>
         private static Member find(uint confId, out Meeting meeting)
         {
@@ -347,7 +353,7 @@ namespace Juphoon.Mtc
         /// <summary>Start or Join: the conf id at once; the join answers (or the failure) later.</summary>
         private static uint join(bool start, string number, uint cookie, string displayName, int video, string userData)
         {
-            string uri = MtcUe.Mtc_UeGetUri();
+            string uri = selfIdentity();
             if (uri == "")
             {
                 return Mtc.ZMAXUINT;
@@ -700,9 +706,8 @@ namespace Juphoon.Mtc
                 List<string> invitees = self == null ? new List<string>() : uris(users);
                 bool known = invitees.Count > 0 && invitees.TrueForAll(u => MtcUe.accounts.ContainsKey(MtcUser.Mtc_UserGetId(u)));
                 answer(cookie, known, MtcConf2InviteOkNotification, MtcConf2InviteDidFailNotification, self == null ? REASON_NOT_FOUND : MtcUe.REASON_ACCOUNT_NOT_EXIST);
-                MtcUe.Account logined = MtcUe.logined;
-                string selfUri = MtcUe.Mtc_UeGetUri();
-                if (known && logined != null && invitees.Contains(selfUri))
+                string selfUri = selfIdentity();
+                if (known && invitees.Contains(selfUri))
                 {
                     // the invitee is the user logged in here: its client gets the invitation
                     JArray entries = JArray.Parse(memberList(new[] { self }));
@@ -919,7 +924,8 @@ namespace Juphoon.Mtc
         {
             return asMember(confId, (meeting, self) =>
             {
-                List<Member> targets = (users.StartsWith("[") ? uris(users) : new List<string> { users }).ConvertAll(u => byUri(meeting, u));
+                // one uri, or a JSON array of uris (a uri itself starts with '[')
+                List<Member> targets = (byUri(meeting, users) != null ? new List<string> { users } : uris(users)).ConvertAll(u => byUri(meeting, u));
                 // type 2 focus (the chairman's), 3 hands up (own hand, or the chairman's)
                 if (targets.Contains(null) || (type == 2 && !self.chairman) || (type == 3 && !self.chairman && targets.Exists(m => m != self)))
                 {
@@ -962,7 +968,8 @@ namespace Juphoon.Mtc
                 {
                     return Mtc.ZFAILED;
                 }
-                m.roleEx = (int)((m.roleEx & ~mask) | (value & mask));
+                // the role bits under mask are replaced by value (viewer replaces partp)
+                m.roleEx = (int)((m.roleEx & ~mask) | value);
                 message(meeting, MtcConfMessagePartpChangedKey, self.uri, memberList(new[] { m }));
                 return Mtc.ZOK;
             });
@@ -1068,7 +1075,7 @@ namespace Juphoon.Mtc
             lock (meetings)
             {
                 Meeting meeting;
-                string uri = MtcUe.Mtc_UeGetUri();
+                string uri = selfIdentity();
                 if (!meetings.TryGetValue(number ?? "", out meeting) || meeting.candidates.RemoveAll(c => c.Value<string>(MtcConfUserIdentityKey) == uri) == 0)
                 {
                     return Mtc.ZFAILED;

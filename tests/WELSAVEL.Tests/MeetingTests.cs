@@ -23,9 +23,12 @@ namespace WELSAVEL.Tests
         }
 
         /// <summary>Logs in as user and starts (or joins) as DortaLia.Start/Join do; returns the conf id.</summary>
-        internal static int enter(string user, string number, bool start, Dictionary<string, string> config = null)
+        internal static int enter(string user, string number, bool start, Dictionary<string, string> config = null, bool login = true)
         {
-            Engine.login(user);
+            if (login)
+            {
+                Engine.login(user);
+            }
             Conf2Join param = new Conf2Join();
             param.type = start ? Conf2Join.Conf2JoinType.STARTDELIVERY : Conf2Join.Conf2JoinType.JOIN;
             param.confNumber = number;
@@ -38,9 +41,9 @@ namespace WELSAVEL.Tests
         }
 
         /// <summary>enter, then both join answers DortaLia waits for; returns the message-join-ok.</summary>
-        internal static JCConf2JoinOk joined(string user, string number, bool start, Dictionary<string, string> config = null)
+        internal static JCConf2JoinOk joined(string user, string number, bool start, Dictionary<string, string> config = null, bool login = true)
         {
-            int confId = enter(user, number, start, config);
+            int confId = enter(user, number, start, config, login);
             Assert.NotNull(conf2(JCConf2NotifyType.CONF2_JOIN_OK, n => n.joinOk.confId == confId));
             return conf2(JCConf2NotifyType.CONF2_MSG_JOIN_OK, n => n.joinOk.confId == confId).joinOk;
         }
@@ -237,6 +240,27 @@ namespace WELSAVEL.Tests
             Assert.Equal("40", conf2(JCConf2NotifyType.CONF2_VOLUME_CHANGED, n => n.volumeChanged.confId == a.confId).volumeChanged.dicVolume["meet-r7"]);
             engine.dealNotify(MtcConf2.MtcConf2NetworkStatusChangedNotification, 0, "{\"MtcConfIdKey\":" + a.confId + ",\"MtcConfPartpNetworkStatusListKey\":[{\"MtcConfUserUriKey\":\"" + uri("meet-r7") + "\",\"MtcConfNetworkStatusKey\":3}]}");
             Assert.Equal("meet-r7", conf2(JCConf2NotifyType.CONF2_NETWORK_STATUSES_CHANGED, n => n.netStatus.confId == a.confId).netStatus.partpNetStatusList[0].userId);
+        }
+
+        [Fact]
+        public void proxyModeNamesMembersAsTheHostSaysAndFindsSelf()
+        {
+            // SetUserUid(true) with the host's login set to use uids in meetings (JCLoginParam.confUserUid)
+            Engine.login("meet-a8");
+            engine._proxyMode = true;
+            MtcConfDb.Mtc_ConfDbSetUseUid(1);
+            try
+            {
+                JCConf2JoinOk a = joined("meet-a8", "71008", true, null, false);
+                Assert.Equal(MtcUe.Mtc_UeGetUid(), members(a.memberList).Single().UserId);
+                engine.dealNotify(MtcConf2.MtcConf2TextReceivedNotification, 0, "{\"MtcConfIdKey\":" + a.confId + ",\"MtcConfUserUriKey\":\"uid-r8\",\"MtcConfTextKey\":\"hi\"}");
+                Assert.Equal("uid-r8", conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == a.confId).messageReceived.fromUserId);
+            }
+            finally
+            {
+                engine._proxyMode = false;
+                MtcConfDb.Mtc_ConfDbSetUseUid(0);
+            }
         }
     }
 }
