@@ -7,6 +7,8 @@ using WELSAVEL.IxroRo.Notify;
 using WELSAVEL.IxroRo.Params;
 using WELSAVEL.MtcSdk;
 using Xunit;
+using Kind = WELSAVEL.IxroRo.Notify.JCConf2NotifyType;
+using Deal = WELSAVEL.IxroRo.Params.Conf2UserDeal.Conf2UserDealType;
 using static WELSAVEL.Tests.MeetingTests;
 
 namespace WELSAVEL.Tests
@@ -14,20 +16,25 @@ namespace WELSAVEL.Tests
     /// <summary>Chairman controls, invitations, candidates, SIP and the members log, below DortaLia as in MeetingTests.</summary>
     public class ChairmanTests
     {
-        static MtcEngine engine
-        {
-            get { return Engine.start(); }
-        }
-
         /// <summary>The command push of the given type that a member gets, as DortaLia parses it.</summary>
         static DortaLiaCommandInfo command(int confId, string type)
         {
-            return DortaLiaCommandInfo.create(conf2(JCConf2NotifyType.CONF2_COMMAND_RECEIVED, n => n.commandReceived.confId == confId && n.commandReceived.type == type).commandReceived);
+            return DortaLiaCommandInfo.create(conf2(Kind.CONF2_COMMAND_RECEIVED, n => n.commandReceived.confId == confId && n.commandReceived.type == type).commandReceived);
+        }
+
+        static WELSAVEL.IxroRo.Result.JCResult deal(int confId, Conf2UserDeal.Conf2UserDealType type, bool mute, params string[] users)
+        {
+            return engine.conf2UserDeal(new Conf2UserDeal { confId = confId, type = type, mute = mute, userUris = users.Select(uri).ToList() });
+        }
+
+        static string uris(params string[] users)
+        {
+            return new JArray(users.Select(uri)).ToString();
         }
 
         static JCConf2NotifyType result(int cookie)
         {
-            JCNotify notify = Engine.waitFor(n => n.notifyType == JCNotifyType.Conf2 && n.cookie == cookie && n.conf2Notify.type != JCConf2NotifyType.CONF2_NONE);
+            JCNotify notify = Engine.waitFor(n => n.notifyType == JCNotifyType.Conf2 && n.cookie == cookie && n.conf2Notify.type != Kind.CONF2_NONE);
             Assert.NotNull(notify);
             return notify.conf2Notify.type;
         }
@@ -38,46 +45,38 @@ namespace WELSAVEL.Tests
             JCConf2JoinOk a = joined("chair-a1", "72001", true);
             JCConf2JoinOk b = joined("chair-b1", "72001", false);
 
-            var lockResult = engine.conf2Lock(new Conf2Lock { confId = a.confId, conf2Lock = true });
-            Assert.Equal(JCConf2NotifyType.CONF2_LOCK_OK, result(lockResult.cookie));
+            Assert.Equal(Kind.CONF2_LOCK_OK, result(engine.conf2Lock(new Conf2Lock { confId = a.confId, conf2Lock = true }).cookie));
             Assert.True(command(b.confId, MtcConf2.MtcConfMessageTypeLockKey).CommandLock.Lock);
 
-            var mute = engine.conf2UserDeal(new Conf2UserDeal { confId = a.confId, type = Conf2UserDeal.Conf2UserDealType.MUTE_OR_UNMUTE, mute = true, userUris = { uri("chair-b1") } });
-            Assert.Equal(JCConf2NotifyType.CONF2_MUTE_OR_UNMUTE_OK, result(mute.cookie));
+            Assert.Equal(Kind.CONF2_MUTE_OR_UNMUTE_OK, result(deal(a.confId, Deal.MUTE_OR_UNMUTE, true, "chair-b1").cookie));
             Assert.True(command(b.confId, MtcConf2.MtcConfMessageTypeMuteKey).CommandMute.Members.Single(m => m.UserId == "chair-b1").IsMute);
-            var all = engine.conf2UserDeal(new Conf2UserDeal { confId = a.confId, type = Conf2UserDeal.Conf2UserDealType.MUTE_OR_UNMUTE_ALL, mute = true });
-            Assert.Equal(JCConf2NotifyType.CONF2_MUTE_OR_UNMUTE_OK, result(all.cookie));
+            Assert.Equal(Kind.CONF2_MUTE_OR_UNMUTE_OK, result(deal(a.confId, Deal.MUTE_OR_UNMUTE_ALL, true).cookie));
             Assert.True(command(a.confId, MtcConf2.MtcConfMessageTypeAllMuteKey).CommandMute.AllMute);
 
-            var delay = engine.conf2Delay(new Conf2Delay { confId = a.confId, time = 30 });
-            Assert.Equal(JCConf2NotifyType.CONF2_DELAY_OK, result(delay.cookie));
+            Assert.Equal(Kind.CONF2_DELAY_OK, result(engine.conf2Delay(new Conf2Delay { confId = a.confId, time = 30 }).cookie));
             Assert.Equal(150, command(b.confId, MtcConf2.MtcConfMessageTypeDelayKey).CommandDelay.Duration);
 
-            var extra = engine.conf2SetMemberExtra(new Conf2UpdateMemberExtra { confId = b.confId, extra = { { uri("chair-b1"), "desk 4" } } });
-            Assert.Equal(JCConf2NotifyType.CONF2_SET_EXTRA_OK, result(extra.cookie));
-            Assert.Equal("desk 4", DortaLiaParticipant.JsonToParticipants(conf2(JCConf2NotifyType.CONF2_PARTICIPANT_EXPAND_CNANGED, n => n.participantChanged.confId == a.confId).participantChanged.memberList)[0].ExpandInfo);
+            Assert.Equal(Kind.CONF2_SET_EXTRA_OK, result(engine.conf2SetMemberExtra(new Conf2UpdateMemberExtra { confId = b.confId, extra = { { uri("chair-b1"), "desk 4" } } }).cookie));
+            Assert.Equal("desk 4", members(conf2(Kind.CONF2_PARTICIPANT_EXPAND_CNANGED, n => n.participantChanged.confId == a.confId).participantChanged.memberList)[0].ExpandInfo);
 
             Assert.True(engine.conf2SetMemberProperty(new Conf2SetMemberProperty { confId = a.confId, type = Conf2SetMemberProperty.Type.Focus, enable = true, userUriList = { uri("chair-b1") } }).succ);
             Assert.Equal(new[] { "chair-b1" }, command(b.confId, MtcConf2.MtcConfMessageTypeFocusKey).CommandFocus.FocusParticipantUserId);
             Assert.True(engine.conf2SetMemberProperty(new Conf2SetMemberProperty { confId = b.confId, type = Conf2SetMemberProperty.Type.HandUp, enable = true, userUriList = { uri("chair-b1") } }).succ);
             Assert.Equal(new[] { "chair-b1" }, command(a.confId, MtcConf2.MtcConfMessageTypeHandsUpKey).CommandHandUp.HandUpParticipantUserId);
 
-            var role = engine.conf2ChangeRole(new Conf2SetRole { confId = a.confId, uris = new JArray(uri("chair-b1")).ToString(), roleType = (uint)DortaLiaParticipantType.Audience });
-            Assert.True(role.succ);
-            DortaLiaCommandInfo roles = command(b.confId, MtcConf2.MtcConfMessageMemberRolesChangeKey);
-            Assert.Equal(DortaLiaParticipantType.Audience, roles.CommandChangeRole.Type);
+            Assert.True(engine.conf2ChangeRole(new Conf2SetRole { confId = a.confId, uris = uris("chair-b1"), roleType = (uint)DortaLiaParticipantType.Audience }).succ);
+            Assert.Equal(DortaLiaParticipantType.Audience, command(b.confId, MtcConf2.MtcConfMessageMemberRolesChangeKey).CommandChangeRole.Type);
             Assert.True(engine.conf2SetRole(new Conf2SetRole { confId = b.confId, userUri = uri("chair-b1"), mask = (uint)MtcConf.MTC_CONF_ROLE_PARTP, value = (uint)MtcConf.MTC_CONF_ROLE_VIEWER }).succ);
-            Assert.Equal(MtcConf.MTC_CONF_ROLE_VIEWER, DortaLiaParticipant.JsonToParticipants(conf2(JCConf2NotifyType.CONF2_PARTICIPANT_CNANGED, n => n.participantChanged.confId == a.confId).participantChanged.memberList)[0].Role);
+            Assert.Equal(MtcConf.MTC_CONF_ROLE_VIEWER, changed(a.confId)[0].Role);
 
-            var chair = engine.conf2ChangeChairman(new Conf2ChangeChairman { confId = a.confId, userUri = uri("chair-b1") });
-            Assert.Equal(JCConf2NotifyType.CONF2_CHANGE_CHAIRMAN_OK, result(chair.cookie));
-            JCCommandChangeChairman changed = command(b.confId, MtcConf2.MtcConfMessageTypeChangeChairmanKey).CommandChangeChairman;
-            Assert.Equal(new[] { "chair-b1", "chair-a1" }, new[] { changed.CurrentChairmanUserId, changed.PreviousChairmanUserId });
+            Assert.Equal(Kind.CONF2_CHANGE_CHAIRMAN_OK, result(engine.conf2ChangeChairman(new Conf2ChangeChairman { confId = a.confId, userUri = uri("chair-b1") }).cookie));
+            JCCommandChangeChairman chair = command(b.confId, MtcConf2.MtcConfMessageTypeChangeChairmanKey).CommandChangeChairman;
+            Assert.Equal(new[] { "chair-b1", "chair-a1" }, new[] { chair.CurrentChairmanUserId, chair.PreviousChairmanUserId });
 
             // the new chairman kicks the old one: it leaves with Kicked, the others see it go
-            Assert.True(engine.conf2UserDeal(new Conf2UserDeal { confId = b.confId, type = Conf2UserDeal.Conf2UserDealType.KICK, userUris = { uri("chair-a1") } }).succ);
-            Assert.Equal(2002, conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == a.confId).leave.reason);
-            JCConf2RemoveParticipant removed = conf2(JCConf2NotifyType.CONF2_REMOVE_PARTICIPANT, n => n.removeParticipant.confId == b.confId).removeParticipant;
+            Assert.True(deal(b.confId, Deal.KICK, false, "chair-a1").succ);
+            Assert.Equal(2002, conf2(Kind.CONF2_LEAVE, n => n.leave.confId == a.confId).leave.reason);
+            JCConf2RemoveParticipant removed = conf2(Kind.CONF2_REMOVE_PARTICIPANT, n => n.removeParticipant.confId == b.confId).removeParticipant;
             Assert.Equal(new object[] { uri("chair-a1"), 2002 }, new object[] { removed.uri, removed.reason });
         }
 
@@ -86,20 +85,15 @@ namespace WELSAVEL.Tests
         {
             JCConf2JoinOk a = joined("chair-a2", "72002", true, new Dictionary<string, string> { { "MaxSender", "1" } });
             JCConf2JoinOk b = joined("chair-b2", "72002", false);
-            Assert.Equal(JCConf2NotifyType.CONF2_LOCK_FAIL, result(engine.conf2Lock(new Conf2Lock { confId = b.confId, conf2Lock = true }).cookie));
-            Assert.Equal(JCConf2NotifyType.CONF2_UNLOCK_FAIL, result(engine.conf2Lock(new Conf2Lock { confId = b.confId, conf2Lock = false }).cookie));
-            Assert.Equal(JCConf2NotifyType.CONF2_DELAY_FAIL, result(engine.conf2Delay(new Conf2Delay { confId = b.confId, time = 5 }).cookie));
-            Assert.Equal(JCConf2NotifyType.CONF2_CHANGE_CHAIRMAN_FAIL, result(engine.conf2ChangeChairman(new Conf2ChangeChairman { confId = b.confId, userUri = uri("chair-b2") }).cookie));
-            Assert.Equal(JCConf2NotifyType.CONF2_MUTE_OR_UNMUTE_FAIL, result(engine.conf2UserDeal(new Conf2UserDeal { confId = b.confId, type = Conf2UserDeal.Conf2UserDealType.MUTE_OR_UNMUTE_ALL, mute = true }).cookie));
-            Assert.False(engine.conf2UserDeal(new Conf2UserDeal { confId = b.confId, type = Conf2UserDeal.Conf2UserDealType.KICK, userUris = { uri("chair-a2") } }).succ);
-            Assert.False(engine.conf2SetMemberProperty(new Conf2SetMemberProperty { confId = b.confId, type = Conf2SetMemberProperty.Type.Focus, enable = true, userUriList = { uri("chair-a2") } }).succ);
-            var role = engine.conf2ChangeRole(new Conf2SetRole { confId = b.confId, uris = new JArray(uri("chair-a2")).ToString(), roleType = 1 });
-            Assert.Equal(JCConf2NotifyType.CONF2_CHANGE_ROLE_FAIL, result(role.cookie));
-            // the creator may take the chair back from a member; a second video member beyond MaxSender is refused
-            Assert.Equal(JCConf2NotifyType.CONF2_CHANGE_CHAIRMAN_OK, result(engine.conf2ChangeChairman(new Conf2ChangeChairman { confId = a.confId, userUri = uri("chair-a2") }).cookie));
-            engine.conf2ChangeRole(new Conf2SetRole { confId = a.confId, uris = new JArray(uri("chair-b2")).ToString(), roleType = 1 });
-            var full = engine.conf2ChangeRole(new Conf2SetRole { confId = a.confId, uris = new JArray(uri("chair-b2")).ToString(), roleType = 0 });
-            Assert.Equal("JSMConf.video_member_role_full_error", answer(JCConf2NotifyType.CONF2_CHANGE_ROLE_FAIL, n => n.cookie == full.cookie).conf2Notify.changeRoleFail.detailReason);
+            Assert.Equal(Kind.CONF2_LOCK_FAIL, result(engine.conf2Lock(new Conf2Lock { confId = b.confId, conf2Lock = true }).cookie));
+            Assert.Equal(Kind.CONF2_DELAY_FAIL, result(engine.conf2Delay(new Conf2Delay { confId = b.confId, time = 5 }).cookie));
+            Assert.Equal(Kind.CONF2_CHANGE_CHAIRMAN_FAIL, result(engine.conf2ChangeChairman(new Conf2ChangeChairman { confId = b.confId, userUri = uri("chair-b2") }).cookie));
+            Assert.Equal(Kind.CONF2_MUTE_OR_UNMUTE_FAIL, result(deal(b.confId, Deal.MUTE_OR_UNMUTE_ALL, true).cookie));
+            Assert.False(deal(b.confId, Deal.KICK, false, "chair-a2").succ);
+            Assert.Equal(Kind.CONF2_CHANGE_ROLE_FAIL, result(engine.conf2ChangeRole(new Conf2SetRole { confId = b.confId, uris = uris("chair-a2"), roleType = 1 }).cookie));
+            // a video member beyond MaxSender is refused
+            var full = engine.conf2ChangeRole(new Conf2SetRole { confId = a.confId, uris = uris("chair-b2"), roleType = 0 });
+            Assert.Equal("JSMConf.video_member_role_full_error", answer(Kind.CONF2_CHANGE_ROLE_FAIL, n => n.cookie == full.cookie).conf2Notify.changeRoleFail.detailReason);
         }
 
         [Fact]
@@ -107,33 +101,28 @@ namespace WELSAVEL.Tests
         {
             Engine.login("chair-guest3");
             JCConf2JoinOk a = joined("chair-a3", "72003", true);
-            var invite = engine.conf2UserDeal(new Conf2UserDeal { confId = a.confId, type = Conf2UserDeal.Conf2UserDealType.INVITE, userUris = { uri("chair-guest3") } });
-            Assert.Equal(JCConf2NotifyType.CONF2_INVITE_OK, result(invite.cookie));
-            var unknown = engine.conf2UserDeal(new Conf2UserDeal { confId = a.confId, type = Conf2UserDeal.Conf2UserDealType.INVITE, userUris = { uri("chair-nobody3") } });
-            Assert.Equal(JCConf2NotifyType.CONF2_INVITE_FAIL, result(unknown.cookie));
+            Assert.Equal(Kind.CONF2_INVITE_OK, result(deal(a.confId, Deal.INVITE, false, "chair-guest3").cookie));
+            Assert.Equal(Kind.CONF2_INVITE_FAIL, result(deal(a.confId, Deal.INVITE, false, "chair-nobody3").cookie));
 
             // the invitee, logged in here, receives the invitation with the inviter among the members
             Engine.login("chair-guest3");
-            var inviteEx = engine.conf2UserDeal(new Conf2UserDeal { confId = a.confId, type = Conf2UserDeal.Conf2UserDealType.INVITE,
+            var inviteEx = engine.conf2UserDeal(new Conf2UserDeal { confId = a.confId, type = Deal.INVITE,
                 userInfo = { new Conf2UserDeal.Invite { userUri = uri("chair-guest3"), displayName = "Guest", expand = "x" } } });
-            Assert.Equal(JCConf2NotifyType.CONF2_INVITE_OK, result(inviteEx.cookie));
-            JCConf2ReceiveInvite received = conf2(JCConf2NotifyType.CONF2_RECEIVE_INVITE, n => n.receiveInvite.inviterUri == uri("chair-a3")).receiveInvite;
+            Assert.Equal(Kind.CONF2_INVITE_OK, result(inviteEx.cookie));
+            JCConf2ReceiveInvite received = conf2(Kind.CONF2_RECEIVE_INVITE, n => n.receiveInvite.inviterUri == uri("chair-a3")).receiveInvite;
             Assert.Equal("72003", DortaLiaInfo.JsonToConferenceInfo(received.confInfo).ConfNumber);
             Assert.Contains("\"x\"", received.memberList);
 
-            var sip = engine.conf2InviteSipUser(new Conf2InviteSipUser { confNumber = "72003", password = "123456", sipCallee = "sip:100@pbx" });
-            Assert.Equal(JCConf2NotifyType.CONF2_SIP_INVITE_OK, result(sip.cookie));
-            var badSip = engine.conf2InviteSipUser(new Conf2InviteSipUser { confNumber = "72003", password = "wrong", sipCallee = "sip:100@pbx" });
-            Assert.Equal(JCConf2NotifyType.CONF2_SIP_INVITE_FAIL, result(badSip.cookie));
+            Assert.Equal(Kind.CONF2_SIP_INVITE_OK, result(engine.conf2InviteSipUser(new Conf2InviteSipUser { confNumber = "72003", password = "123456", sipCallee = "sip:100@pbx" }).cookie));
+            Assert.Equal(Kind.CONF2_SIP_INVITE_FAIL, result(engine.conf2InviteSipUser(new Conf2InviteSipUser { confNumber = "72003", password = "wrong", sipCallee = "sip:100@pbx" }).cookie));
 
             JObject content = new JObject { [MtcConf2.MtcConfCandListKey] = new JArray(new JObject { [MtcConf2.MtcConfInfoUserIdKey] = uri("chair-guest3"), [MtcConf.MtcConfDisplayNameKey] = "Guest" }) };
-            var import = engine.conf2DealCandidates(new Conf2CandidateDeal { confId = a.confId, type = Conf2CandidateDeal.Conf2CandidateDealType.CANDIDATE_DEAL_TYPE_IMPORT, content = content.ToString() });
-            Assert.Equal(JCConf2NotifyType.CONF2_INVITE_OK, result(import.cookie));
-            var candidates = DortaLiaParticipant.JsonToParticipants(conf2(JCConf2NotifyType.CONF2_CANDIDATES_CHANGED, n => n.candidatesChanged.confId == a.confId).candidatesChanged.memberList);
+            Assert.Equal(Kind.CONF2_INVITE_OK, result(engine.conf2DealCandidates(new Conf2CandidateDeal { confId = a.confId, type = Conf2CandidateDeal.Conf2CandidateDealType.CANDIDATE_DEAL_TYPE_IMPORT, content = content.ToString() }).cookie));
+            var candidates = members(conf2(Kind.CONF2_CANDIDATES_CHANGED, n => n.candidatesChanged.confId == a.confId).candidatesChanged.memberList);
             Assert.Equal(new[] { "chair-guest3" }, candidates.Where(p => !p.IsJoined).Select(p => p.UserId));
 
             Assert.True(engine.conf2DealCandidates(new Conf2CandidateDeal { type = Conf2CandidateDeal.Conf2CandidateDealType.CANDIDATE_DEAL_TYPE_REJECT, confNumber = "72003" }).succ);
-            Assert.DoesNotContain(DortaLiaParticipant.JsonToParticipants(conf2(JCConf2NotifyType.CONF2_CANDIDATES_CHANGED, n => n.candidatesChanged.confId == a.confId).candidatesChanged.memberList), p => !p.IsJoined);
+            Assert.DoesNotContain(members(conf2(Kind.CONF2_CANDIDATES_CHANGED, n => n.candidatesChanged.confId == a.confId).candidatesChanged.memberList), p => !p.IsJoined);
             Assert.False(engine.conf2DealCandidates(new Conf2CandidateDeal { type = Conf2CandidateDeal.Conf2CandidateDealType.CANDIDATE_DEAL_TYPE_REJECT, confNumber = "72003" }).succ);
         }
 
@@ -143,10 +132,10 @@ namespace WELSAVEL.Tests
             JCConf2JoinOk a = joined("chair-a4", "72004", true);
             JCConf2JoinOk b = joined("chair-b4", "72004", false);
             Assert.True(engine.conf2Leave(new Conf2Leave { confId = b.confId, type = Conf2Leave.Conf2LeaveType.LEAVE }).succ);
-            conf2(JCConf2NotifyType.CONF2_REMOVE_PARTICIPANT, n => n.removeParticipant.confId == a.confId);
+            conf2(Kind.CONF2_REMOVE_PARTICIPANT, n => n.removeParticipant.confId == a.confId);
 
             var export = engine.conf2ExportExcelMembers(a.confId);
-            JCConf2ExportMembersLog log = answer(JCConf2NotifyType.CONF2_EXPORT_MEMBERS, n => n.cookie == export.cookie).conf2Notify.exportMembersLog;
+            JCConf2ExportMembersLog log = answer(Kind.CONF2_EXPORT_MEMBERS, n => n.cookie == export.cookie).conf2Notify.exportMembersLog;
             Assert.True(log.result);
             List<DortaLiaParticipantLog> logs = DortaLiaParticipantLog.JsonToParticipantLogs(log.detailJson);
             Assert.Equal(new[] { "chair-a4", "chair-b4" }, logs.Select(l => l.UserId));
@@ -154,7 +143,7 @@ namespace WELSAVEL.Tests
             Assert.True(logs[1].LeaveTimes[0] >= logs[1].JoinTimes[0]);
 
             var unknown = engine.conf2ExportExcelMembers(b.confId);
-            Assert.False(answer(JCConf2NotifyType.CONF2_EXPORT_MEMBERS, n => n.cookie == unknown.cookie).conf2Notify.exportMembersLog.result);
+            Assert.False(answer(Kind.CONF2_EXPORT_MEMBERS, n => n.cookie == unknown.cookie).conf2Notify.exportMembersLog.result);
         }
     }
 }

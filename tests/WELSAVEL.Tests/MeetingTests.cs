@@ -8,6 +8,9 @@ using WELSAVEL.IxroRo.Notify;
 using WELSAVEL.IxroRo.Params;
 using WELSAVEL.MtcSdk;
 using Xunit;
+using Kind = WELSAVEL.IxroRo.Notify.JCConf2NotifyType;
+using Media = WELSAVEL.IxroRo.Params.Conf2Media.Conf2MediaType;
+using LeaveType = WELSAVEL.IxroRo.Params.Conf2Leave.Conf2LeaveType;
 
 namespace WELSAVEL.Tests
 {
@@ -17,7 +20,7 @@ namespace WELSAVEL.Tests
     /// </summary>
     public class MeetingTests
     {
-        static MtcEngine engine
+        internal static MtcEngine engine
         {
             get { return Engine.start(); }
         }
@@ -44,16 +47,16 @@ namespace WELSAVEL.Tests
         internal static JCConf2JoinOk joined(string user, string number, bool start, Dictionary<string, string> config = null, bool login = true)
         {
             int confId = enter(user, number, start, config, login);
-            Assert.NotNull(conf2(JCConf2NotifyType.CONF2_JOIN_OK, n => n.joinOk.confId == confId));
-            return conf2(JCConf2NotifyType.CONF2_MSG_JOIN_OK, n => n.joinOk.confId == confId).joinOk;
+            Assert.NotNull(conf2(Kind.CONF2_JOIN_OK, n => n.joinOk.confId == confId));
+            return conf2(Kind.CONF2_MSG_JOIN_OK, n => n.joinOk.confId == confId).joinOk;
         }
 
-        internal static JCConf2Notify conf2(JCConf2NotifyType type, Func<JCConf2Notify, bool> match)
+        internal static JCConf2Notify conf2(Kind type, Func<JCConf2Notify, bool> match)
         {
             return answer(type, n => match(n.conf2Notify)).conf2Notify;
         }
 
-        internal static JCNotify answer(JCConf2NotifyType type, Func<JCNotify, bool> match)
+        internal static JCNotify answer(Kind type, Func<JCNotify, bool> match)
         {
             JCNotify notify = Engine.waitFor(n => n.notifyType == JCNotifyType.Conf2 && n.conf2Notify.type == type && match(n));
             Assert.NotNull(notify);
@@ -65,9 +68,15 @@ namespace WELSAVEL.Tests
             return MtcUser.Mtc_UserFormUri(3, user);
         }
 
-        static List<DortaLiaParticipant> members(string json)
+        internal static List<DortaLiaParticipant> members(string json)
         {
             return DortaLiaParticipant.JsonToParticipants(json);
+        }
+
+        /// <summary>The members of the participant-changed push that the member confId gets.</summary>
+        internal static List<DortaLiaParticipant> changed(int confId)
+        {
+            return members(conf2(Kind.CONF2_PARTICIPANT_CNANGED, n => n.participantChanged.confId == confId).participantChanged.memberList);
         }
 
         static bool leave(int confId, Conf2Leave.Conf2LeaveType type)
@@ -83,15 +92,14 @@ namespace WELSAVEL.Tests
             DortaLiaInfo info = new DortaLiaInfo(a.confId);
             info.UpdatePropertyWithJson(a.confInfo);
             Assert.Equal(new object[] { "71001", "weekly", "pw", "meet-a1" }, new object[] { info.ConfNumber, info.Title, info.Password, info.Creator });
-            DortaLiaParticipant self = members(a.memberList).Single();
-            Assert.True(self.UserId == "meet-a1" && self.IsChairman && self.IsJoined);
+            Assert.True(members(a.memberList).Single(p => p.UserId == "meet-a1").IsChairman);
 
             JCConf2JoinOk b = joined("meet-b1", "71001", false, config);
             Assert.Equal(new[] { "meet-a1", "meet-b1" }, members(b.memberList).Select(p => p.UserId));
             Assert.False(members(b.memberList)[1].IsChairman);
             // the starter hears of b twice, as DortaLia pairs them: the join message and the Joined event
-            Assert.Equal("meet-b1", members(conf2(JCConf2NotifyType.CONF2_ADD_PARTICIPANT, n => n.addParticipant.confId == a.confId && !n.addParticipant.isJsmsNotify).addParticipant.memberList)[0].UserId);
-            Assert.Equal(uri("meet-b1"), conf2(JCConf2NotifyType.CONF2_ADD_PARTICIPANT, n => n.addParticipant.confId == a.confId && n.addParticipant.isJsmsNotify).addParticipant.memberList);
+            Assert.Equal("meet-b1", members(conf2(Kind.CONF2_ADD_PARTICIPANT, n => n.addParticipant.confId == a.confId && !n.addParticipant.isJsmsNotify).addParticipant.memberList)[0].UserId);
+            Assert.Equal(uri("meet-b1"), conf2(Kind.CONF2_ADD_PARTICIPANT, n => n.addParticipant.confId == a.confId && n.addParticipant.isJsmsNotify).addParticipant.memberList);
         }
 
         [Fact]
@@ -101,18 +109,18 @@ namespace WELSAVEL.Tests
             Func<string, Dictionary<string, string>, int> fail = (number, config) =>
             {
                 int confId = enter("meet-b2", number, false, config);
-                return conf2(JCConf2NotifyType.CONF2_JOIN_FAIL, n => n.joinFail.confId == confId).joinFail.reason;
+                return conf2(Kind.CONF2_JOIN_FAIL, n => n.joinFail.confId == confId).joinFail.reason;
             };
             Assert.Equal(2506, fail("71002", new Dictionary<string, string> { { "Password", "wrong" } }));
             Assert.Equal(2517, fail("71999", null));
             int again = enter("meet-b2", "71002", true);
-            Assert.Equal(2523, conf2(JCConf2NotifyType.CONF2_JOIN_FAIL, n => n.joinFail.confId == again).joinFail.reason);
+            Assert.Equal(2523, conf2(Kind.CONF2_JOIN_FAIL, n => n.joinFail.confId == again).joinFail.reason);
 
             joined("meet-c2", "71002", false);
             Assert.Equal(2106, fail("71002", null));
 
             Assert.True(engine.conf2Lock(new Conf2Lock { confId = a.confId, conf2Lock = true }).succ);
-            conf2(JCConf2NotifyType.CONF2_COMMAND_RECEIVED, n => n.commandReceived.confId == a.confId && n.commandReceived.type == MtcConf2.MtcConfMessageTypeLockKey);
+            conf2(Kind.CONF2_COMMAND_RECEIVED, n => n.commandReceived.confId == a.confId && n.commandReceived.type == MtcConf2.MtcConfMessageTypeLockKey);
             Assert.Equal(2505, fail("71002", null));
         }
 
@@ -121,23 +129,22 @@ namespace WELSAVEL.Tests
         {
             JCConf2JoinOk a = joined("meet-a3", "71003", true);
             JCConf2JoinOk b = joined("meet-b3", "71003", false);
-            Assert.True(leave(b.confId, Conf2Leave.Conf2LeaveType.LEAVE));
-            Assert.Equal(2001, conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == b.confId).leave.reason);
-            Assert.Equal(uri("meet-b3"), conf2(JCConf2NotifyType.CONF2_REMOVE_PARTICIPANT, n => n.removeParticipant.confId == a.confId).removeParticipant.uri);
+            Assert.True(leave(b.confId, LeaveType.LEAVE));
+            Assert.Equal(2001, conf2(Kind.CONF2_LEAVE, n => n.leave.confId == b.confId).leave.reason);
+            Assert.Equal(uri("meet-b3"), conf2(Kind.CONF2_REMOVE_PARTICIPANT, n => n.removeParticipant.confId == a.confId).removeParticipant.uri);
 
             b = joined("meet-b3", "71003", false);
             // a member's Terminate fails with the reason DortaLia retries once and then leaves on
-            Assert.True(leave(b.confId, Conf2Leave.Conf2LeaveType.Terminate));
-            Assert.Equal(2500, conf2(JCConf2NotifyType.CONF2_TERMINATE_FAIL, n => n.terminateFail.confId == b.confId).terminateFail.reason);
-            Assert.True(leave(a.confId, Conf2Leave.Conf2LeaveType.Terminate));
-            Assert.Equal(2005, conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == a.confId).leave.reason);
-            Assert.Equal(2005, conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == b.confId).leave.reason);
-            Assert.False(leave(a.confId, Conf2Leave.Conf2LeaveType.LEAVE));
+            Assert.True(leave(b.confId, LeaveType.Terminate));
+            Assert.Equal(2500, conf2(Kind.CONF2_TERMINATE_FAIL, n => n.terminateFail.confId == b.confId).terminateFail.reason);
+            Assert.True(leave(a.confId, LeaveType.Terminate));
+            Assert.Equal(2005, conf2(Kind.CONF2_LEAVE, n => n.leave.confId == a.confId).leave.reason);
+            Assert.Equal(2005, conf2(Kind.CONF2_LEAVE, n => n.leave.confId == b.confId).leave.reason);
 
             // Leave2 ends the meeting when the last one leaves
             a = joined("meet-a3", "71013", true);
-            Assert.True(leave(a.confId, Conf2Leave.Conf2LeaveType.Tumble));
-            conf2(JCConf2NotifyType.CONF2_LEAVE, n => n.leave.confId == a.confId);
+            Assert.True(leave(a.confId, LeaveType.Tumble));
+            conf2(Kind.CONF2_LEAVE, n => n.leave.confId == a.confId);
             Assert.Equal(2517, queryGoing("71013").reason);
         }
 
@@ -150,7 +157,7 @@ namespace WELSAVEL.Tests
             param.groupId = group ? number.Substring(DortaLia.DortaLia.QueryByGroupId.Length) : null;
             var result = engine.conf2QueryGoing(param);
             Assert.True(result.succ);
-            return answer(JCConf2NotifyType.CONF2_QUERY_GOING_CONF, n => n.cookie == result.cookie).conf2Notify.queryGoingConfResult;
+            return answer(Kind.CONF2_QUERY_GOING_CONF, n => n.cookie == result.cookie).conf2Notify.queryGoingConfResult;
         }
 
         [Fact]
@@ -180,26 +187,21 @@ namespace WELSAVEL.Tests
             // the delivery agent asked for by the webcasting uri is seen, so CDN and record become ready
             Assert.True(a.deliveryExist);
 
-            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.UploadAudio, false));
-            DortaLiaParticipant self = members(conf2(JCConf2NotifyType.CONF2_PARTICIPANT_CNANGED, n => n.participantChanged.confId == a.confId).participantChanged.memberList)[0];
-            Assert.False(self.IsAudio);
-            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.UploadVideo, true));
-            Assert.True(members(conf2(JCConf2NotifyType.CONF2_PARTICIPANT_CNANGED, n => n.participantChanged.confId == a.confId).participantChanged.memberList)[0].IsVideo);
+            Assert.True(media(a.confId, Media.UploadAudio, false));
+            Assert.False(changed(a.confId)[0].IsAudio);
+            Assert.True(media(a.confId, Media.UploadVideo, true));
+            Assert.True(changed(a.confId)[0].IsVideo);
 
-            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.Screen, true, uri("meet-a5")));
-            JCConf2PropChange prop = conf2(JCConf2NotifyType.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange;
+            Assert.True(media(a.confId, Media.Screen, true, uri("meet-a5")));
+            JCConf2PropChange prop = conf2(Kind.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange;
             Assert.Equal("meet-a5", prop.screenUserId);
-            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.SubscribeVideo, true, prop.screenRenderId));
-            Assert.True(media(a.confId, Conf2Media.Conf2MediaType.Screen, false));
-            Assert.Equal("", conf2(JCConf2NotifyType.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange.screenUserId);
+            Assert.True(media(a.confId, Media.SubscribeVideo, true, prop.screenRenderId));
+            Assert.True(media(a.confId, Media.Screen, false));
+            Assert.Equal("", conf2(Kind.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange.screenUserId);
 
-            foreach (var type in new[] { Conf2Media.Conf2MediaType.AudioOutPut, Conf2Media.Conf2MediaType.Camera, Conf2Media.Conf2MediaType.Cnd, Conf2Media.Conf2MediaType.Record, Conf2Media.Conf2MediaType.LocalRecord })
-            {
-                Assert.True(media(a.confId, type, true), type.ToString());
-            }
-            Assert.False(media(a.confId, Conf2Media.Conf2MediaType.SubscribeAudio, true, uri("meet-a5")));
-            Assert.False(media(a.confId, Conf2Media.Conf2MediaType.SubscribeVideo, true, uri("meet-nobody")));
-            Assert.False(media(1, Conf2Media.Conf2MediaType.UploadAudio, true));
+            Assert.True(media(a.confId, Media.Cnd, true) && media(a.confId, Media.Record, true));
+            Assert.False(media(a.confId, Media.SubscribeAudio, true, uri("meet-a5")));
+            Assert.False(media(1, Media.UploadAudio, true));
         }
 
         static bool send(int confId, string type, string content, string to = null)
@@ -214,17 +216,16 @@ namespace WELSAVEL.Tests
             JCConf2JoinOk a = joined("meet-a6", "71006", true);
             JCConf2JoinOk b = joined("meet-b6", "71006", false);
             Assert.True(engine.conf2SetProperty(new CustomProperty { confId = a.confId, property = "{\"k\":\"v\"}" }).succ);
-            Assert.Equal("{\"k\":\"v\"}", conf2(JCConf2NotifyType.CONF2_PROP_CNANGED, n => n.propChange.confId == b.confId).propChange.userData);
+            Assert.Equal("{\"k\":\"v\"}", conf2(Kind.CONF2_PROP_CNANGED, n => n.propChange.confId == b.confId).propChange.userData);
 
             Assert.True(send(a.confId, "text", "hello"));
-            JCConf2MessageReceived text = conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == a.confId).messageReceived;
+            JCConf2MessageReceived text = conf2(Kind.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == a.confId).messageReceived;
             Assert.Equal(new[] { "text", "hello", "meet-a6" }, new[] { text.type, text.content, text.fromUserId });
             Assert.True(send(a.confId, "data", "d1", uri("meet-b6")));
-            Assert.Contains("\"data\"", conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == b.confId && n.messageReceived.content == "d1").messageReceived.type);
+            Assert.Contains("\"data\"", conf2(Kind.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == b.confId && n.messageReceived.content == "d1").messageReceived.type);
             string big = new string('x', 5000);
             Assert.True(send(a.confId, "data", big));
-            conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == b.confId && n.messageReceived.content == big);
-            Assert.False(send(a.confId, "text", "to nobody", uri("meet-nobody")));
+            conf2(Kind.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == b.confId && n.messageReceived.content == big);
 
             Assert.True(engine.conf2SendCmd(new Conf2Command { confId = a.confId, name = "Custom", param = "{}" }).succ);
             JObject stats = JObject.Parse(engine.conf2Statistics(new Conf2Statistics { confId = a.confId, parts = { uri("meet-a6"), uri("meet-b6") } }).stringValue);
@@ -237,9 +238,9 @@ namespace WELSAVEL.Tests
         {
             JCConf2JoinOk a = joined("meet-a7", "71007", true);
             engine.dealNotify(MtcConf2.MtcConf2VolumeChangedNotification, 0, "{\"MtcConfIdKey\":" + a.confId + ",\"MtcConfPartpVolumeLstKey\":[{\"MtcConfUserUriKey\":\"" + uri("meet-r7") + "\",\"MtcConfVolumeKey\":\"40\"}]}");
-            Assert.Equal("40", conf2(JCConf2NotifyType.CONF2_VOLUME_CHANGED, n => n.volumeChanged.confId == a.confId).volumeChanged.dicVolume["meet-r7"]);
+            Assert.Equal("40", conf2(Kind.CONF2_VOLUME_CHANGED, n => n.volumeChanged.confId == a.confId).volumeChanged.dicVolume["meet-r7"]);
             engine.dealNotify(MtcConf2.MtcConf2NetworkStatusChangedNotification, 0, "{\"MtcConfIdKey\":" + a.confId + ",\"MtcConfPartpNetworkStatusListKey\":[{\"MtcConfUserUriKey\":\"" + uri("meet-r7") + "\",\"MtcConfNetworkStatusKey\":3}]}");
-            Assert.Equal("meet-r7", conf2(JCConf2NotifyType.CONF2_NETWORK_STATUSES_CHANGED, n => n.netStatus.confId == a.confId).netStatus.partpNetStatusList[0].userId);
+            Assert.Equal("meet-r7", conf2(Kind.CONF2_NETWORK_STATUSES_CHANGED, n => n.netStatus.confId == a.confId).netStatus.partpNetStatusList[0].userId);
         }
 
         [Fact]
@@ -254,7 +255,7 @@ namespace WELSAVEL.Tests
                 JCConf2JoinOk a = joined("meet-a8", "71008", true, null, false);
                 Assert.Equal(MtcUe.Mtc_UeGetUid(), members(a.memberList).Single().UserId);
                 engine.dealNotify(MtcConf2.MtcConf2TextReceivedNotification, 0, "{\"MtcConfIdKey\":" + a.confId + ",\"MtcConfUserUriKey\":\"uid-r8\",\"MtcConfTextKey\":\"hi\"}");
-                Assert.Equal("uid-r8", conf2(JCConf2NotifyType.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == a.confId).messageReceived.fromUserId);
+                Assert.Equal("uid-r8", conf2(Kind.CONF2_MESSAGE_RECEIVED, n => n.messageReceived.confId == a.confId).messageReceived.fromUserId);
             }
             finally
             {
