@@ -1,11 +1,15 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcCliCfg, written from the callers in src/.
-// It holds only the members that src/ calls.
+// It keeps the log level (0 none, 1 errors, 3 all) and whether log lines are also printed, and names
+// the log folder, inside the stand-in's folder, where MtcUtil writes the log lines.
 using System;
+using System.IO;
 
 namespace Juphoon.Mtc
 {
     public static partial class MtcCliCfg
     {
+        internal static int logLevel = 3;
+        internal static bool logPrint = true;
 
         public static string Mtc_CliCfgGetAppVer()
         {
@@ -14,16 +18,18 @@ namespace Juphoon.Mtc
 
         public static string Mtc_CliCfgGetLogDir()
         {
-            return "";
+            return Path.Combine(Mtc.folder, "log");
         }
 
-        public static int Mtc_CliCfgSetLogLevel(int p1)
+        public static int Mtc_CliCfgSetLogLevel(int level)
         {
+            logLevel = level;
             return Mtc.ZOK;
         }
 
-        public static int Mtc_CliCfgSetLogPrint(int p1)
+        public static int Mtc_CliCfgSetLogPrint(int print)
         {
+            logPrint = print != Mtc.ZFALSE;
             return Mtc.ZOK;
         }
     }

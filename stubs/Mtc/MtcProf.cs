@@ -1,5 +1,5 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcProf, written from the callers in src/.
-// It holds only the members that src/ calls.
+// The settings that MtcCallDb keeps are already in memory for the process: saving them succeeds.
 using System;
 
 namespace Juphoon.Mtc
