@@ -128,13 +128,13 @@ namespace WELSAVEL.Tests
         {
             Engine.start();
             JCLog.info("SettingsTests", "something to upload");
-            Assert.True(uploadLog());
+            Assert.Equal(true, uploadLog());
             try
             {
                 // nothing logs while disabled, so the log folder stays gone
                 JCLog.setLevel(JCLogLevel.Disable);
                 Directory.Delete(MtcCliCfg.Mtc_CliCfgGetLogDir(), true);
-                Assert.False(uploadLog());
+                Assert.Equal(false, uploadLog());
             }
             finally
             {
@@ -143,8 +143,8 @@ namespace WELSAVEL.Tests
             Assert.True(JCLog.uploadLog("no callback"));
         }
 
-        /// <summary>Uploads the log with a callback and waits for it; false as well when it is not called back.</summary>
-        private static bool uploadLog()
+        /// <summary>Uploads the log with a callback and waits for it; null when it is not called back.</summary>
+        private static bool? uploadLog()
         {
             bool? result = null;
             ManualResetEventSlim called = new ManualResetEventSlim();
@@ -153,7 +153,7 @@ namespace WELSAVEL.Tests
                 result = ok;
                 called.Set();
             }));
-            return called.Wait(5000) && result == true;
+            return called.Wait(5000) ? result : null;
         }
     }
 }

@@ -63,13 +63,14 @@ namespace WELSAVEL.JCTool
             if (callback != null)
             {
                 cookie = (uint)callback.GetHashCode();
+                callBackDictionary.Add(cookie, callback);
                 if (MtcAcv.Mtc_AcvCommitJ(cookie, info.ToString()) == Mtc.ZOK)
                 {
-                    callBackDictionary.Add(cookie, callback);
                     return true;
                 }
                 else
                 {
+                    callBackDictionary.Remove(cookie);
                     return false;
                 }
             }
