@@ -11,7 +11,8 @@ namespace WelsavelExample
 {
     class Program : JCClientCallback, JCMediaDeviceCallback, DortaLiaCallback
     {
-        private DortaLia _meeting;
+        private JCClient _client;
+        private JCMediaDevice _media;
         private string _number;
 
         [STAThread]
@@ -20,10 +21,9 @@ namespace WelsavelExample
             Application app = new Application();
             Program program = new Program();
             program._number = args.Length > 2 ? args[2] : "1000";
-            JCClient client = JCClient.create(app, "your-app-key", program, null);
-            JCMediaDevice media = JCMediaDevice.create(client, program);
-            program._meeting = DortaLia.Create(client, media, program);
-            client.login(args.Length > 0 ? args[0] : "alice", args.Length > 1 ? args[1] : "secret");
+            program._client = JCClient.create(app, "your-app-key", program, null);
+            program._media = JCMediaDevice.create(program._client, program);
+            program._client.login(args.Length > 0 ? args[0] : "alice", args.Length > 1 ? args[1] : "secret");
             app.Run();
         }
 
@@ -37,7 +37,8 @@ namespace WelsavelExample
             print("onLogin", result, reason);
             if (result)
             {
-                _meeting.Join(_number, true, null);
+                // the meeting channel is created for a logged-in client
+                DortaLia.Create(_client, _media, this).Join(_number, true, null);
             }
         }
 

@@ -25,6 +25,9 @@ namespace Juphoon.Mtc
         /// <summary>The stand-in's own folder: uploaded files, auth codes sent, log archives.</summary>
         internal static string folder = Path.Combine(Path.GetTempPath(), "welsavel-standin");
 
+        /// <summary>How long an answer takes to come back, as a network round trip would.</summary>
+        private const int LATENCY_MS = 10;
+
         /// <summary>Queues an answer; the delivery thread runs it after the request call has returned.</summary>
         internal static void post(Action answer)
         {
@@ -36,7 +39,16 @@ namespace Juphoon.Mtc
                     _thread.Start();
                 }
             }
-            _answers.Add(answer);
+            DateTime due = DateTime.UtcNow.AddMilliseconds(LATENCY_MS);
+            _answers.Add(() =>
+            {
+                TimeSpan wait = due - DateTime.UtcNow;
+                if (wait > TimeSpan.Zero)
+                {
+                    Thread.Sleep(wait);
+                }
+                answer();
+            });
         }
 
         /// <summary>Queues a notification for the callback set with Mtc_CliCbSetNotify.</summary>
