@@ -97,7 +97,8 @@ namespace Juphoon.Mtc
 
         public static int Mtc_ConfDspGetSpkLevel()
         {
-            return Mtc.ZOK;
+            // no audio is played by the stand-in: the speaker is silent
+            return 0;
         }
 
         public static string Mtc_ConfGetProp(uint p1, string p2)
@@ -165,9 +166,10 @@ namespace Juphoon.Mtc
             return Mtc.ZOK;
         }
 
-        public static int Mtc_ConfSetVideoCapture(uint p1, string p2)
+        public static int Mtc_ConfSetVideoCapture(uint confId, string path)
         {
-            return Mtc.ZOK;
+            // the meeting service checks that the conf id is a meeting this process is in
+            return MtcConf2.Mtc_Conf2SetVideoCapture(confId, path);
         }
 
         public static int Mtc_ConfStartCdn(uint p1)

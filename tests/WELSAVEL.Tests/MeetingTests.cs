@@ -202,6 +202,9 @@ namespace WELSAVEL.Tests
             Assert.True(media(a.confId, Media.Cnd, true) && media(a.confId, Media.Record, true));
             Assert.False(media(a.confId, Media.SubscribeAudio, true, uri("meet-a5")));
             Assert.False(media(1, Media.UploadAudio, true));
+            // DortaLia.SetVideoCapture: only for a meeting this process is in
+            Assert.True(engine.confSetVideoCapture(new JCConfSetVideoCaptureParam { confid = a.confId, filePath = "capture.mp4" }).succ);
+            Assert.False(engine.confSetVideoCapture(new JCConfSetVideoCaptureParam { confid = 1, filePath = "capture.mp4" }).succ);
         }
 
         static bool send(int confId, string type, string content, string to = null)
