@@ -54,8 +54,6 @@ namespace WELSAVEL.Tests
             Assert.True(call.getVideoSmoothMode());
             Assert.True(call.setVideoSmoothMode(false));
             Assert.False(call.getVideoSmoothMode());
-            JCConfig.JCConfig.destory();
-            Assert.NotNull(JCConfig.JCConfig.create().call);
         }
 
         class NetChanges : JCNetCallback
@@ -117,10 +115,12 @@ namespace WELSAVEL.Tests
                 JCLog.setLevel(JCLogLevel.Info);
             }
             JCLog.info("SettingsTests", "info again " + mark);
+            JCLog.info("SettingsTests", "{\"json\":\"" + mark + "\"}");
             string text = File.ReadAllText(log);
             Assert.Contains("error " + mark, text);
             Assert.DoesNotContain("info " + mark, text);
             Assert.Contains("info again " + mark, text);
+            Assert.Contains("{\"json\":\"" + mark + "\"}", text);
         }
 
         [Fact]

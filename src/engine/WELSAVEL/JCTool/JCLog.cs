@@ -53,7 +53,7 @@ namespace WELSAVEL.JCTool
 
             info.Add("Memo", reason);
             info.Add("DeviceId", MtcCli.Mtc_CliGetDevId());
-            info.Add("ArchiveName", "JCLog-" + MtcUeDb.Mtc_UeDbGetUserName() + "-" + DateTime.Now.ToString("yyyyMMddhhmmss") + ".tgz");
+            info.Add("ArchiveName", "JCLog-" + MtcUeDb.Mtc_UeDbGetUserName() + "-" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".tgz");
             JArray jp = new JArray();
             jp.Add(MtcCliCfg.Mtc_CliCfgGetLogDir());
             info.Add("Paths", jp);
@@ -96,7 +96,7 @@ namespace WELSAVEL.JCTool
         {
             if (_logLevel == JCLogLevel.Info)
             {
-                String info = String.Format("JCLogInfo:{0} {1}", type, objects == null ? format : String.Format(format, objects));
+                String info = String.Format("JCLogInfo:{0} {1}", type, objects == null || objects.Length == 0 ? format : String.Format(format, objects));
                 Console.WriteLine(info);
 
                 IxroRo.Params.JCLogParam jcParam = new IxroRo.Params.JCLogParam();
@@ -110,7 +110,7 @@ namespace WELSAVEL.JCTool
         {
             if (_logLevel == JCLogLevel.Error || _logLevel == JCLogLevel.Info)
             {
-                String info = String.Format("JCLogError:{0} {1}", type, objects == null ? format : String.Format(format, objects));
+                String info = String.Format("JCLogError:{0} {1}", type, objects == null || objects.Length == 0 ? format : String.Format(format, objects));
                 Console.WriteLine(info);
 
                 IxroRo.Params.JCLogParam jcParam = new IxroRo.Params.JCLogParam();
