@@ -608,6 +608,10 @@ namespace Juphoon.Mtc
                 }
                 else if (command == MtcConf.MtcConfStopMediaRecordKey)
                 {
+                    if (self.recordPath == null)
+                    {
+                        return Mtc.ZFAILED;
+                    }
                     self.recordPath = null;
                 }
                 else if (command == MtcConf.MtcConfCmdRequestVideo)

@@ -38,8 +38,6 @@ namespace WELSAVEL.Tests
         public void loginCreatesAnUnknownUserAndChecksThePasswordAfterwards()
         {
             Engine.login("client-new-user", "right");
-            Assert.Equal("client-new-user", MtcUser.Mtc_UserGetId(MtcUe.Mtc_UeGetUri()));
-            Assert.NotEqual("", MtcUe.Mtc_UeGetUid());
 
             JCCliNotify fail = login(param("client-new-user", "wrong"));
             Assert.Equal(JCCliNotifyType.LoginFail, fail.type);

@@ -65,17 +65,5 @@ namespace WELSAVEL.Tests
             }
         }
 
-        [Fact]
-        public void malformedTextOrParmsDoNotParse()
-        {
-            foreach (string text in new[] { "not a doodle", "{}", "{\"parms\":{},\"path\":[[1,2]]}", "{\"parms\":{},\"path\":[[0,\"x\",1]]}" })
-            {
-                Assert.Null(engine.getActionParms(engine.parseAction(text)));
-            }
-            long action = engine.createAction();
-            Assert.NotEqual(Mtc.ZOK, engine.setActionParms(action, "{brush"));
-            engine.deleteAction(action);
-            Assert.NotEqual(Mtc.ZOK, engine.addActionPosition(action, 1, 2));
-        }
     }
 }

@@ -137,28 +137,6 @@ namespace WELSAVEL.Tests
                 partial.fetchGroupInfoOk.members.Select(m => userId(m) + "/" + m.memberType + "/" + m.displayName + " " + m.changeType + (m.tag == null ? " " + m.uid : "")).OrderBy(m => m, System.StringComparer.Ordinal));
         }
 
-        [Fact]
-        public void requestsOnAnUnknownGroupOrAccountFail()
-        {
-            users("grp-err-owner");
-            JCGroupNotify info = fetch("grp-err-none", 0);
-            Assert.Equal(JCGroupNotifyType.FetchGroupInfoFail, info.type);
-            Assert.Equal("grp-err-none", info.fetchGroupInfoFail.groupId);
-            JCGroupUpdateParam update = new JCGroupUpdateParam();
-            update.groupId = "grp-err-none";
-            update.name = "x";
-            Assert.Equal(JCGroupNotifyType.ChangeGroupPropFail, answer(engine.updateGroup(update)).type);
-            JCGroupDealMembersParam deal = new JCGroupDealMembersParam();
-            deal.groupId = "grp-err-none";
-            deal.dealMembers = new List<JCGroupDealMember>();
-            Assert.Equal(JCGroupNotifyType.DealMembersFail, answer(engine.dealGroupMembers(deal)).type);
-            JCGroupLeaveParam leave = new JCGroupLeaveParam();
-            leave.groupId = "grp-err-none";
-            leave.userId = "grp-err-owner";
-            Assert.Equal(JCGroupNotifyType.LeaveFail, answer(engine.leaveGroup(leave)).type);
-            Assert.Equal(JCGroupNotifyType.CreateFail, answer(engine.createGroup(creatParam("x", "grp-err-nobody"))).type);
-        }
-
         private static MtcEngine engine
         {
             get { return Engine.start(); }

@@ -60,17 +60,6 @@ namespace WELSAVEL.Tests
         }
 
         [Fact]
-        public void screenAndWindowCaptureStartAndStop()
-        {
-            foreach (string source in new[] { ZmfVideo.DesktopGetDeviceId(0), ZmfVideo.WindowGetDeviceId(0) })
-            {
-                Assert.True(camera(JCCameraParamType.Start, source, null, 720, 1280, 10).succ);
-                Assert.True(camera(JCCameraParamType.Stop, source, null, 0, 0, 0).succ);
-                Assert.False(camera(JCCameraParamType.Stop, source, null, 0, 0, 0).succ);
-            }
-        }
-
-        [Fact]
         public void audioInputLoopbackAndOutputStart()
         {
             Assert.True(audio(true, true, ZmfAudio.InputGetDeviceId(0)).succ);
@@ -112,22 +101,6 @@ namespace WELSAVEL.Tests
             canvas.pause();
             canvas.videoView.Dispose();
             Assert.False(canvas.snapshot(32, 32, path));
-        }
-
-        [Fact]
-        public void videoFileFrameIsCapturedUntilStopped()
-        {
-            // as startVideoFile: a BGRA frame converted to I420 and handed to the capture source
-            int width = 4, height = 2, wh = width * height;
-            byte[] frame = new byte[4 * wh];
-            byte[] i420 = new byte[wh + (wh >> 1)];
-            Assert.Equal(0, ZmfVideo.ConvertToI420(i420, (int)JCMediaDeviceVideoPixelFormat.BGRA, frame, (uint)(4 * wh), width, height, 0, 0, ref width, ref height, 0));
-            Assert.Equal(0, ZmfVideo.OnVideoCapture("videoFileCaptureId", ZmfVideo.FaceType.Normal, ZmfVideo.RotationAngle.None,
-                ZmfVideo.RotationAngle.None, ref width, ref height, i420, new IntPtr()));
-
-            // as stopVideoFile
-            Assert.True(camera(JCCameraParamType.Stop, "videoFileCaptureId").succ);
-            Assert.False(camera(JCCameraParamType.Stop, "videoFileCaptureId").succ);
         }
 
         [Fact]

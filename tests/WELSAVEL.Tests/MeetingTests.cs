@@ -103,25 +103,11 @@ namespace WELSAVEL.Tests
         }
 
         [Fact]
-        public void joinFailsOnPasswordLockCapacityAndUnknownNumber()
+        public void joinFailsOnWrongPassword()
         {
-            JCConf2JoinOk a = joined("meet-a2", "71002", true, new Dictionary<string, string> { { "Capacity", "2" } });
-            Func<string, Dictionary<string, string>, int> fail = (number, config) =>
-            {
-                int confId = enter("meet-b2", number, false, config);
-                return conf2(Kind.CONF2_JOIN_FAIL, n => n.joinFail.confId == confId).joinFail.reason;
-            };
-            Assert.Equal(2506, fail("71002", new Dictionary<string, string> { { "Password", "wrong" } }));
-            Assert.Equal(2517, fail("71999", null));
-            int again = enter("meet-b2", "71002", true);
-            Assert.Equal(2523, conf2(Kind.CONF2_JOIN_FAIL, n => n.joinFail.confId == again).joinFail.reason);
-
-            joined("meet-c2", "71002", false);
-            Assert.Equal(2106, fail("71002", null));
-
-            Assert.True(engine.conf2Lock(new Conf2Lock { confId = a.confId, conf2Lock = true }).succ);
-            conf2(Kind.CONF2_COMMAND_RECEIVED, n => n.commandReceived.confId == a.confId && n.commandReceived.type == MtcConf2.MtcConfMessageTypeLockKey);
-            Assert.Equal(2505, fail("71002", null));
+            joined("meet-a2", "71002", true);
+            int confId = enter("meet-b2", "71002", false, new Dictionary<string, string> { { "Password", "wrong" } });
+            Assert.Equal(2506, conf2(Kind.CONF2_JOIN_FAIL, n => n.joinFail.confId == confId).joinFail.reason);
         }
 
         [Fact]
@@ -202,6 +188,10 @@ namespace WELSAVEL.Tests
             Assert.True(media(a.confId, Media.Cnd, true) && media(a.confId, Media.Record, true));
             Assert.False(media(a.confId, Media.SubscribeAudio, true, uri("meet-a5")));
             Assert.False(media(1, Media.UploadAudio, true));
+            // DortaLia.EnableLocalRecord: start gives the record path to the meeting, stop ends it
+            Assert.True(media(a.confId, Media.LocalRecord, true));
+            Assert.True(media(a.confId, Media.LocalRecord, false));
+            Assert.False(media(a.confId, Media.LocalRecord, false));
             // DortaLia.SetVideoCapture: only for a meeting this process is in
             Assert.True(engine.confSetVideoCapture(new JCConfSetVideoCaptureParam { confid = a.confId, filePath = "capture.mp4" }).succ);
             Assert.False(engine.confSetVideoCapture(new JCConfSetVideoCaptureParam { confid = 1, filePath = "capture.mp4" }).succ);

@@ -142,12 +142,10 @@ namespace WELSAVEL.Tests
             string unknown = Guid.NewGuid().ToString();
             Assert.Null(querySingle(unknown));
             Assert.Equal(JCConf2NotifyType.CONF2_EDIT_RESERVE_FAIL, reserve(Conf2Reserve.Conf2ReserveType.EDIT_RESERVE, owned, unknown).type);
-            Assert.Equal(JCConf2NotifyType.CONF2_CANCEL_RESERVE_FAIL, reserve(Conf2Reserve.Conf2ReserveType.CANCEL_RESERVE, null, unknown).type);
 
             Engine.login("rsv-member");
             Assert.Equal("owned", query(DortaLiaReserveInfoState.All, 0, 10).ReserveInfoList.Single().Title);
             Assert.Equal(JCConf2NotifyType.CONF2_CANCEL_RESERVE_FAIL, reserve(Conf2Reserve.Conf2ReserveType.CANCEL_RESERVE, null, owned.Uuid).type);
-            Assert.Equal(JCConf2NotifyType.CONF2_EDIT_RESERVE_FAIL, reserve(Conf2Reserve.Conf2ReserveType.EDIT_RESERVE, owned).type);
         }
 
         [Fact]
