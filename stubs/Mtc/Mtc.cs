@@ -1,5 +1,6 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): the return codes, the notify
-// callback and the one background thread that delivers the service's answers in order.
+// callback and the one background thread that delivers the service's answers in order, posted to
+// the synchronization context of the thread that set the callback when it had one.
 // Written from the callers in src/; the service itself lives in the Mtc*.cs files beside it.
 using System;
 using System.Collections.Concurrent;
@@ -59,9 +60,22 @@ namespace Juphoon.Mtc
                 DgMtcCliNotify callback = MtcCliCb.callback;
                 if (callback != null)
                 {
-                    callback(name, cookie, info ?? "{}");
+                    call(MtcCliCb.context, () => callback(name, cookie, info ?? "{}"));
                 }
             });
+        }
+
+        /// <summary>Runs a delivery on the thread of context (a WPF app's UI thread), in order; without one, here.</summary>
+        internal static void call(SynchronizationContext context, Action delivery)
+        {
+            if (context == null)
+            {
+                delivery();
+            }
+            else
+            {
+                context.Post(state => delivery(), null);
+            }
         }
 
         private static void deliver()
@@ -83,10 +97,13 @@ namespace Juphoon.Mtc
     public static class MtcCliCb
     {
         internal static DgMtcCliNotify callback;
+        /// <summary>The synchronization context of the thread that set the callback, if it had one.</summary>
+        internal static SynchronizationContext context;
 
         public static int Mtc_CliCbSetNotify(DgMtcCliNotify notify)
         {
             callback = notify;
+            context = SynchronizationContext.Current;
             return Mtc.ZOK;
         }
     }

@@ -1,5 +1,7 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcConf, written from the callers in src/.
-// It holds only the members that src/ calls.
+// It holds only the members that src/ calls. The SDK reaches conference 1.0 only through GetProp,
+// SetVideoCapture and DspGetSpkLevel, which hand on to the meeting service (MtcConf2); its other
+// requests are reached by no public class and fail.
 using System;
 
 namespace Juphoon.Mtc
@@ -87,12 +89,12 @@ namespace Juphoon.Mtc
 
         public static int Mtc_ConfCancelReservation(int p1, int p2)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfCommand(uint p1, string p2, string p3)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfDspGetSpkLevel()
@@ -101,9 +103,10 @@ namespace Juphoon.Mtc
             return 0;
         }
 
-        public static string Mtc_ConfGetProp(uint p1, string p2)
+        public static string Mtc_ConfGetProp(uint confId, string name)
         {
-            return "";
+            // the meeting service's properties of a meeting this process is in
+            return MtcConf2.Mtc_Conf2GetProp(confId, name);
         }
 
         public static string Mtc_ConfGetStatistics(uint p1, int p2, string p3)
@@ -128,42 +131,42 @@ namespace Juphoon.Mtc
 
         public static int Mtc_ConfLeave(uint p1)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfQueryRoom(int p1, string p2, uint p3)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSendBypassData(uint p1, string p2, string p3)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSendData(uint p1, string p2, string p3, string p4)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSendText(uint p1, string p2, string p3)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSetProp(uint p1, string p2, string p3)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSetScreenCapture(uint p1, string p2)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSetScreenUser(uint p1, string p2, string p3)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSetVideoCapture(uint confId, string path)
@@ -174,37 +177,37 @@ namespace Juphoon.Mtc
 
         public static int Mtc_ConfStartCdn(uint p1)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfStartSend(uint p1, uint p2)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfStartSendAll(uint p1, uint p2)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfStopCdn(uint p1)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfStopSend(uint p1, uint p2)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfStopSendAll(uint p1, uint p2)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
 
         public static int Mtc_ConfSubscribeAudio(uint p1, int p2)
         {
-            return Mtc.ZOK;
+            return Mtc.ZFAILED;
         }
     }
 }

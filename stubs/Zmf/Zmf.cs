@@ -2,7 +2,8 @@
 // It holds one camera, one microphone, one speaker, one desktop and one window with stable ids
 // and names; it tracks capture, audio input and output per id and the sources each view renders.
 // No device or renderer is driven: a snapshot is a blank image; a pushed frame makes its source capture.
-// Errors are sent as ZMF events through the callback given at initialisation, from the delivery thread.
+// Errors are sent as ZMF events through the callback given at initialisation, from the delivery thread
+// (posted to the synchronization context of the thread that gave it, when it had one).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,6 +53,8 @@ namespace Juphoon.Zmf
         internal static readonly string[] windows = { "standin-window-0", "Stand-in Window" };
 
         internal static ZmfCallback callback;
+        /// <summary>The synchronization context of the thread that gave the callback, if it had one.</summary>
+        internal static System.Threading.SynchronizationContext context;
         internal static readonly HashSet<string> captures = new HashSet<string>();
         internal static readonly HashSet<string> runningInputs = new HashSet<string>();
         internal static readonly HashSet<string> runningOutputs = new HashSet<string>();
@@ -74,7 +77,7 @@ namespace Juphoon.Zmf
                 ZmfCallback cb = callback;
                 if (cb != null)
                 {
-                    cb(eventId, json.ToString(Newtonsoft.Json.Formatting.None));
+                    Mtc.call(context, () => cb(eventId, json.ToString(Newtonsoft.Json.Formatting.None)));
                 }
             });
         }
@@ -123,6 +126,7 @@ namespace Juphoon.Zmf
         public static int Initialize2(Application app, ZmfCallback callback, ZmfAudioDeviceType type)
         {
             ZmfDevices.callback = callback;
+            ZmfDevices.context = System.Threading.SynchronizationContext.Current;
             return Mtc.ZOK;
         }
 
@@ -189,6 +193,7 @@ namespace Juphoon.Zmf
         public static int Initialize(Application app, ZmfCallback callback)
         {
             ZmfDevices.callback = callback;
+            ZmfDevices.context = System.Threading.SynchronizationContext.Current;
             return Mtc.ZOK;
         }
 

@@ -182,6 +182,8 @@ namespace WELSAVEL.Tests
             JCConf2PropChange prop = conf2(Kind.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange;
             Assert.Equal("meet-a5", prop.screenUserId);
             Assert.True(media(a.confId, Media.SubscribeVideo, true, prop.screenRenderId));
+            // a member who joins while the screen is shared gets its render id
+            Assert.Equal(prop.screenRenderId, joined("meet-b5", "71005", false).screenRenderId);
             Assert.True(media(a.confId, Media.Screen, false));
             Assert.Equal("", conf2(Kind.CONF2_PROP_CNANGED, n => n.propChange.confId == a.confId).propChange.screenUserId);
 

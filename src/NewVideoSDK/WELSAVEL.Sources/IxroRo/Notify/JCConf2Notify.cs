@@ -77,7 +77,7 @@ namespace WELSAVEL.IxroRo.Notify
                 joinOk.screenRenderId = MtcConf.Mtc_ConfGetProp((uint)joinOk.confId, MtcConf.MtcConfPropScreenUri);
             }
 
-            joinOk.deliveryUri = MtcConf2.Mtc_Conf2GetProp((uint)joinOk.confId, MtcConf.MtcConfPropDeliveryUri);
+            joinOk.deliveryUri = MtcConf.Mtc_ConfGetProp((uint)joinOk.confId, MtcConf.MtcConfPropDeliveryUri);
 
             for (int i = 0; i < jsonObject.MtcConfPartpLstKey.Length; i++)
             {
@@ -283,7 +283,7 @@ namespace WELSAVEL.IxroRo.Notify
             else if (name == MtcConf2.MtcConf2JoinedNotification)
             {
                 var jsonObject = MtcApi.GetJsonObject<JsonConf2ParticipantJoined>(json);
-                string deliveryUri = MtcConf2.Mtc_Conf2GetProp((uint)jsonObject.MtcConfIdKey, MtcConf.MtcConfPropDeliveryUri);
+                string deliveryUri = MtcConf.Mtc_ConfGetProp((uint)jsonObject.MtcConfIdKey, MtcConf.MtcConfPropDeliveryUri);
 
                 type = JCConf2NotifyType.CONF2_ADD_PARTICIPANT;
                 addParticipant = new JCConf2AddParticipant();
