@@ -1,5 +1,5 @@
-// Example: create the client, the media device and the meeting channel, log in, and on login
-// join a meeting, printing what the callbacks report. Usage: Meeting [user] [password] [meeting].
+// Example: create the client and the media device, log in, create the meeting channel, and on login
+// start a meeting, printing what the callbacks report. Usage: Meeting [user] [password] [meeting].
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -13,6 +13,7 @@ namespace WelsavelExample
     {
         private JCClient _client;
         private JCMediaDevice _media;
+        private DortaLia _meeting;
         private string _number;
 
         [STAThread]
@@ -24,6 +25,8 @@ namespace WelsavelExample
             program._client = JCClient.create(app, "your-app-key", program, null);
             program._media = JCMediaDevice.create(program._client, program);
             program._client.login(args.Length > 0 ? args[0] : "alice", args.Length > 1 ? args[1] : "secret");
+            // the meeting channel is created for a client that is logging in, not inside its callbacks
+            program._meeting = DortaLia.Create(program._client, program._media, program);
             app.Run();
         }
 
@@ -37,8 +40,7 @@ namespace WelsavelExample
             print("onLogin", result, reason);
             if (result)
             {
-                // the meeting channel is created for a logged-in client
-                DortaLia.Create(_client, _media, this).Join(_number, true, null);
+                _meeting.Start(_number, true, null);
             }
         }
 
