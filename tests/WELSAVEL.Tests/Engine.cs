@@ -27,7 +27,17 @@ namespace WELSAVEL.Tests
                 {
                     JCInitParam param = new JCInitParam();
                     param.sdkInfoDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "welsavel-tests");
-                    Assert.True(MtcEngine.shared().initialize(param).succ);
+                    // as a program without a UI thread (xunit's own context would reorder the answers)
+                    SynchronizationContext context = SynchronizationContext.Current;
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    try
+                    {
+                        Assert.True(MtcEngine.shared().initialize(param).succ);
+                    }
+                    finally
+                    {
+                        SynchronizationContext.SetSynchronizationContext(context);
+                    }
                     MtcEngine.shared().mtcNotify += record;
                     _started = true;
                 }
