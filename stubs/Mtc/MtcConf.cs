@@ -1,7 +1,7 @@
 // Stand-in for the vendor's SDK and service (Juphoon.Mtc): MtcConf, written from the callers in src/.
-// It holds only the members that src/ calls. The SDK reaches conference 1.0 only through GetProp,
-// SetVideoCapture and DspGetSpkLevel, which hand on to the meeting service (MtcConf2); its other
-// requests are reached by no public class and fail.
+// It holds only the members that src/ calls. The SDK reaches conference 1.0 only through GetProp
+// and SetVideoCapture, which hand on to the meeting service (MtcConf2), and DspGetSpkLevel; its
+// other requests are reached by no public class and fail.
 using System;
 
 namespace Juphoon.Mtc
