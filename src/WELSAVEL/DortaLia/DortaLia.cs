@@ -92,7 +92,7 @@ namespace WELSAVEL.DortaLia
 
 
             _conference._mediaDevice = mediaDevice;
-            _conference._mediaDevice.addCallback(_conference);
+            _conference._mediaDevice?.addCallback(_conference);
 
 
             _conference._mtcNotify = _conference.onNotify;
@@ -744,9 +744,12 @@ namespace WELSAVEL.DortaLia
             JArray uri = new JArray();
             foreach (string item in userId)
             {
-                string tmpUri = _confInfo.Participant(item)._uri;
+                string tmpUri = _confInfo.Participant(item)?._uri;
 
-                uri.Add(tmpUri);
+                if (tmpUri != null)
+                {
+                    uri.Add(tmpUri);
+                }
             }
 
             Conf2SetRole param = new Conf2SetRole();
@@ -1094,6 +1097,7 @@ namespace WELSAVEL.DortaLia
             if (!MtcEngine.shared().conf2Media(media).succ)
             {
                 JCLog.info(logTitle, "enableLocalRecord 接口调用失败");
+                return false;
             }
             _confInfo._localRecording = !_confInfo._localRecording;
             return true;
@@ -2205,7 +2209,7 @@ namespace WELSAVEL.DortaLia
                     }
                     else
                     {
-                        _state = DortaLiaState.Idle;
+                        state = DortaLiaState.Idle;
                         notifyLeave(DortaLiaReason.Over);
                     }
 
@@ -2963,14 +2967,22 @@ namespace WELSAVEL.DortaLia
                 {
                     foreach (string item in commandInfo.CommandFocus.FocusParticipantUserId)
                     {
-                        _confInfo.Participant(item)._isFocus = true;
+                        DortaLiaParticipant participant = _confInfo.Participant(item);
+                        if (participant != null)
+                        {
+                            participant._isFocus = true;
+                        }
                     }
                 }
                 if (commandInfo.CommandFocus.CancelFocusParticipantUserId != null)
                 {
                     foreach (string item in commandInfo.CommandFocus.CancelFocusParticipantUserId)
                     {
-                        _confInfo.Participant(item)._isFocus = false;
+                        DortaLiaParticipant participant = _confInfo.Participant(item);
+                        if (participant != null)
+                        {
+                            participant._isFocus = false;
+                        }
                     }
                 }
             }
@@ -2980,14 +2992,22 @@ namespace WELSAVEL.DortaLia
                 {
                     foreach (string item in commandInfo.CommandHandUp.HandUpParticipantUserId)
                     {
-                        _confInfo.Participant(item)._isHandUp = true;
+                        DortaLiaParticipant participant = _confInfo.Participant(item);
+                        if (participant != null)
+                        {
+                            participant._isHandUp = true;
+                        }
                     }
                 }
                 if (commandInfo.CommandHandUp.CancelHandUpParticipantUserId != null)
                 {
                     foreach (string item in commandInfo.CommandHandUp.CancelHandUpParticipantUserId)
                     {
-                        _confInfo.Participant(item)._isHandUp = false;
+                        DortaLiaParticipant participant = _confInfo.Participant(item);
+                        if (participant != null)
+                        {
+                            participant._isHandUp = false;
+                        }
                     }
                 }
             }
@@ -2996,6 +3016,10 @@ namespace WELSAVEL.DortaLia
                 foreach (string item in commandInfo.CommandChangeRole.ParticipantUserId)
                 {
                     DortaLiaParticipant p = _confInfo.Participant(item);
+                    if (p == null)
+                    {
+                        continue;
+                    }
 
                     p._type = commandInfo.CommandChangeRole.Type;
 

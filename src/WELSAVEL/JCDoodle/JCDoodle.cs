@@ -213,6 +213,7 @@ namespace WELSAVEL.JCDoodle
                             builder.userDefine((string)actionInfoJson[MtcDoodle.MtcDoodleContentKey]);
                             break;
                     }
+                    mDoodleEngine.deleteAction(doodleActionPtr);
 
                     JCDoodleAction doodleAction = builder.build();
                     var doodleInteractor = getDoodleInteractor();
