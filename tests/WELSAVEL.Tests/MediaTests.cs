@@ -87,6 +87,11 @@ namespace WELSAVEL.Tests
             Assert.False(canvas.snapshot(64, 48, path));
             canvas.resume();
             canvas.rotate(JCMeidaDeviceVideoCanvasRoatate.Angle90);
+            JCVideoRenderParam rotate = new JCVideoRenderParam();
+            rotate.type = JCVideoRenderParamType.Rotate;
+            rotate.view = canvas.videoView;
+            rotate.angle = JCMeidaDeviceVideoCanvasRoatate.Angle180;
+            Assert.True(ZmfEngine.shared().dealRender(rotate).succ);
             Assert.True(canvas.replace("media-render-b"));
             Assert.Equal("media-render-b", canvas.videoSource);
             Assert.True(canvas.snapshot(32, 32, path));

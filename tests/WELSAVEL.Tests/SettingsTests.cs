@@ -141,6 +141,13 @@ namespace WELSAVEL.Tests
                 JCLog.setLevel(JCLogLevel.Info);
             }
             Assert.True(JCLog.uploadLog("no callback"));
+
+            // one callback handed to two uploads, the second started before the first answers
+            int answers = 0;
+            Action<bool> counted = ok => Interlocked.Increment(ref answers);
+            Assert.True(JCLog.uploadLog("first", counted));
+            Assert.True(JCLog.uploadLog("second", counted));
+            Assert.True(SpinWait.SpinUntil(() => answers == 2, 5000));
         }
 
         /// <summary>Uploads the log with a callback and waits for it; null when it is not called back.</summary>

@@ -62,7 +62,7 @@ namespace WELSAVEL.JCTool
             uint cookie = 0;
             if (callback != null)
             {
-                cookie = (uint)callback.GetHashCode();
+                cookie = MtcEngine.shared().genCookie();
                 callBackDictionary.Add(cookie, callback);
                 if (MtcAcv.Mtc_AcvCommitJ(cookie, info.ToString()) == Mtc.ZOK)
                 {

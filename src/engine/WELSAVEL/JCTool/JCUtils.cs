@@ -38,7 +38,7 @@ namespace WELSAVEL.JCTool
 
 
         internal static string getLogDir() {
-            return getSdkInfoDir() + "log";
+            return getSdkInfoDir() + "\\log";
         }
 
         internal static string getSnapshotDir() {
@@ -49,7 +49,7 @@ namespace WELSAVEL.JCTool
 
         internal static string getProfilesDir()
         {
-            return getSdkInfoDir() + "profiles";
+            return getSdkInfoDir() + "\\profiles";
         }
 
         internal static byte[] getByte(string path)

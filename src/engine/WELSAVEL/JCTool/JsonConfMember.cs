@@ -6,8 +6,10 @@ namespace WELSAVEL.JCTool
     [DataContract]
     public class JsonConfMember
     {
+        [DataMember]
         public String MtcConfUserIdentityKey;
         
+        [DataMember]
         public Int32 MtcConfIsChairmanKey;
         
     }

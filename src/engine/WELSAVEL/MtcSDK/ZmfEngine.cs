@@ -178,6 +178,8 @@ namespace WELSAVEL.MtcSdk
             else if (param.type == IxroRo.Params.JCVideoRenderParamType.Rotate)
             {
                 ZmfVideo.RenderRotate(param.view, (int)param.angle);
+
+                return new IxroRo.Result.JCResult(true);
             }
 
             return new IxroRo.Result.JCResult(false);
