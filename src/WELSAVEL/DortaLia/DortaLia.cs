@@ -752,6 +752,12 @@ namespace WELSAVEL.DortaLia
                 }
             }
 
+            if (uri.Count == 0)
+            {
+                JCLog.error(logTitle, "setParticipantRole userId对应的成员都不在会议中 ");
+                return false;
+            }
+
             Conf2SetRole param = new Conf2SetRole();
             param.confId = _confInfo.ConfId;
             param.uris = uri.ToString();
