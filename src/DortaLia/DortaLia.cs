@@ -2694,20 +2694,20 @@ namespace WELSAVEL.DortaLia
                 {
                     JCConf2ConfRefreshOk refreshOk = notify.conf2Notify.confRefreshOk;
 
-                    List<string> revmoeIds = null;
+                    List<string> removeIds = null;
                     if (!String.IsNullOrEmpty(refreshOk.removeConfs))
                     {
-                        revmoeIds = new List<string>();
+                        removeIds = new List<string>();
                         JArray jarray = JArray.Parse(refreshOk.removeConfs);
                         foreach (JToken item in jarray)
                         {
                             string conf = (string)item;
-                            revmoeIds.Add(conf);
+                            removeIds.Add(conf);
                         }
                     }
 
                     notifyRefreshReservedConfResult(notify.cookie, true, DortaLiaReason.None, refreshOk.lastUpdateTime,
-                        DortaLiaReserveInfo.JsonToReserveInfoList(refreshOk.addConfs), DortaLiaReserveInfo.JsonToReserveInfoList(refreshOk.updateConfs), revmoeIds);
+                        DortaLiaReserveInfo.JsonToReserveInfoList(refreshOk.addConfs), DortaLiaReserveInfo.JsonToReserveInfoList(refreshOk.updateConfs), removeIds);
                 }
                 else if (notify.conf2Notify.type == JCConf2NotifyType.CONF2_REFRESH_FAIL)
                 {
@@ -3303,17 +3303,17 @@ namespace WELSAVEL.DortaLia
             {
                 bool useUid = MtcConfDb.Mtc_ConfDbGetUseUid() == 1;
 
-                string youid = null;
+                string userId = null;
 
                 if (useUid)
                 {
-                    youid = MtcUe.Mtc_UeGetUid();
+                    userId = MtcUe.Mtc_UeGetUid();
                 }
                 else
                 {
-                    youid = MtcUe.Mtc_UeGetUri();
+                    userId = MtcUe.Mtc_UeGetUri();
                 }
-                return youid;
+                return userId;
             }
         }
     }
