@@ -680,9 +680,7 @@ namespace WELSAVEL.DortaLia
                 }
             }
 
-            JCResult result = MtcEngine.shared().conf2SetMemberProperty(param);
-
-            return result.succ;
+            return MtcEngine.shared().conf2SetMemberProperty(param).succ;
         }
 
         public bool handUpParticipant(List<string> userId, bool handUp)
@@ -704,9 +702,7 @@ namespace WELSAVEL.DortaLia
                     param.userUriList.Add(participant._uri);
                 }
             }
-            JCResult result = MtcEngine.shared().conf2SetMemberProperty(param);
-
-            return result.succ;
+            return MtcEngine.shared().conf2SetMemberProperty(param).succ;
         }
 
         public int ExportParticipantsLog()
@@ -716,9 +712,7 @@ namespace WELSAVEL.DortaLia
                 return -1;
             }
 
-            JCResult result = MtcEngine.shared().conf2ExportExcelMembers(_confInfo.ConfId);
-
-            return result.cookie;
+            return MtcEngine.shared().conf2ExportExcelMembers(_confInfo.ConfId).cookie;
         }
 
         // 设置参会人角色WEBINAR
@@ -1366,8 +1360,7 @@ namespace WELSAVEL.DortaLia
 
                 foreach (String userId in users)
                 {
-                    string tmpUri = MtcEngine.shared().userIdToUserUri(userId);
-                    param.userUris.Add(tmpUri);
+                    param.userUris.Add(MtcEngine.shared().userIdToUserUri(userId));
 
                 }
 
@@ -2701,8 +2694,7 @@ namespace WELSAVEL.DortaLia
                         JArray jarray = JArray.Parse(refreshOk.removeConfs);
                         foreach (JToken item in jarray)
                         {
-                            string conf = (string)item;
-                            removeIds.Add(conf);
+                            removeIds.Add((string)item);
                         }
                     }
 
