@@ -2640,11 +2640,11 @@ namespace WELSAVEL.DortaLia
                 }
                 else if (notify.conf2Notify.type == JCConf2NotifyType.CONF2_SIP_INVITE_OK)
                 {
-                    notifyInviteSipUserResult(notify.cookie, true, 0);
+                    notifyInviteSipUserResult(notify.cookie, true, (int)DortaLiaReason.None);
                 }
                 else if (notify.conf2Notify.type == JCConf2NotifyType.CONF2_SIP_INVITE_FAIL)
                 {
-                    notifyInviteSipUserResult(notify.cookie, false, 100);
+                    notifyInviteSipUserResult(notify.cookie, false, (int)DortaLiaReason.Other);
                 }
                 else if (notify.conf2Notify.type == JCConf2NotifyType.CONF2_RESERVE)
                 {
