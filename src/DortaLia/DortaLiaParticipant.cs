@@ -306,7 +306,7 @@ namespace WELSAVEL.DortaLia
                     participant._isVideo = participant.HasVideo();
                     if (jObject.Property(MtcConf2.MtcConfMemberRoleKey) != null)
                     {
-                        participant._type = (DortaLiaParticipantType)Enum.ToObject(typeof(DortaLiaParticipantType), jObject.Value<int>(MtcConf2.MtcConfMemberRoleKey));
+                        participant._type = (DortaLiaParticipantType)jObject.Value<int>(MtcConf2.MtcConfMemberRoleKey);
                     }
                     participants.Add(participant);
                 }

@@ -129,7 +129,7 @@ namespace WELSAVEL.DortaLia
                 {
                     reserveInfo.CreatorName = obj.Value<String>(DortaLiaConstants.CreatorName);
                 }
-                reserveInfo.MediaType = (DortaLiaReserveInfoMediaType)Enum.ToObject(typeof(DortaLiaReserveInfoMediaType), obj.Value<Int32>(MtcConf2.MtcConfIsVideoTypeKey));
+                reserveInfo.MediaType = (DortaLiaReserveInfoMediaType)obj.Value<Int32>(MtcConf2.MtcConfIsVideoTypeKey);
 
                 if (obj.Property(MtcConf2.MtcConfMembersListKey) != null)
                 {
@@ -139,12 +139,12 @@ namespace WELSAVEL.DortaLia
                 reserveInfo.StartTime = obj.Value<Int64>(MtcConf2.MtcConfStartKey);
                 reserveInfo.Duration = obj.Value<Int32>(MtcConf2.MtcConfKeepDurationKey);
                 reserveInfo.ModifyTime = obj.Value<Int64>(MtcConf2.MtcConfModifyTimeKey);
-                reserveInfo.State = (DortaLiaReserveInfoState)Enum.ToObject(typeof(DortaLiaReserveInfoState), obj.Value<Int32>(MtcConf2.MtcConfStatusKey));
+                reserveInfo.State = (DortaLiaReserveInfoState)obj.Value<Int32>(MtcConf2.MtcConfStatusKey);
                 if (obj.Property(DortaLiaConstants.OnlineMemberCountKey) != null) {
                     reserveInfo.OnlineMemberCount = obj.Value<Int32>(DortaLiaConstants.OnlineMemberCountKey);
                 }
                 if (obj.Property(MtcConf2.MtcConfDefaultMemberRoleKey) != null) {
-                    reserveInfo.DefaultMemberRole = (DortaLiaParticipantType)Enum.ToObject(typeof(DortaLiaParticipantType), obj.Value<Int32>(MtcConf2.MtcConfDefaultMemberRoleKey));
+                    reserveInfo.DefaultMemberRole = (DortaLiaParticipantType)obj.Value<Int32>(MtcConf2.MtcConfDefaultMemberRoleKey);
                 }
                 return reserveInfo;
             }
@@ -179,7 +179,7 @@ namespace WELSAVEL.DortaLia
                 member.Chairman = jObject.Value<Int32>(MtcConf2.MtcConfIsChairmanKey) == 1;
                 if(jObject.Property(MtcConf2.MtcConfMemberRoleKey) != null)
                 {
-                    member.Type = (DortaLiaParticipantType)Enum.ToObject(typeof(DortaLiaParticipantType), jObject.Value<Int32>(MtcConf2.MtcConfMemberRoleKey));
+                    member.Type = (DortaLiaParticipantType)jObject.Value<Int32>(MtcConf2.MtcConfMemberRoleKey);
                 }
                 Members.Add(member);
             }
