@@ -217,7 +217,7 @@ namespace WELSAVEL.DortaLia
                     memberObj.Add(MtcConf2.MtcConfUserNameKey, member.Username);
                     memberObj.Add(MtcConf2.MtcConfMessageTypeMemberExpandKey, member.ExpandInfo);
                     memberObj.Add(MtcConf2.MtcConfIsChairmanKey, member.Chairman ? 1 : 0);
-                    if((int)member.Type >= 0 && (int)member.Type <= 2)
+                    if(member.Type >= DortaLiaParticipantType.Video && member.Type <= DortaLiaParticipantType.Audience)
                     {
                         memberObj.Add(MtcConf2.MtcConfMemberRoleKey, (int)member.Type);
                     }
@@ -228,7 +228,7 @@ namespace WELSAVEL.DortaLia
                 obj.Add(MtcConf2.MtcConfKeepDurationKey, Duration);
                 obj.Add(MtcConf2.MtcConfIsVideoTypeKey, (int)MediaType);
                 obj.Add(MtcConf2.MtcConfCreaterIdentityKey, MtcUe.Mtc_UeGetUri());
-                if ((int)DefaultMemberRole >= 0 && (int)DefaultMemberRole <= 2) {
+                if (DefaultMemberRole >= DortaLiaParticipantType.Video && DefaultMemberRole <= DortaLiaParticipantType.Audience) {
                     obj.Add(MtcConf2.MtcConfDefaultMemberRoleKey, (int)DefaultMemberRole);
                 }
                 return obj.ToString();
