@@ -157,8 +157,7 @@ namespace WELSAVEL.DortaLia
                     {
                         //uri
                         string userId = MtcEngine.shared().userUriToUserId(member.Value<string>(MtcConf2.MtcConfUserIdentityKey));
-                        int role = member.Value<int>(MtcConf2.MtcConfMemberRoleKey);
-                        CommandChangeRole.Type = (DortaLiaParticipantType)role;
+                        CommandChangeRole.Type = (DortaLiaParticipantType)member.Value<int>(MtcConf2.MtcConfMemberRoleKey);
 
                         if (CommandChangeRole.ParticipantUserId == null)
                         {
