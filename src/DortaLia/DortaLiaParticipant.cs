@@ -205,7 +205,7 @@ namespace WELSAVEL.DortaLia
         }
 
 
-        internal void UpdateVolume(int v, double a = 0.3)
+        internal void UpdateVolume(int volume, double weight = 0.3)
         {
             //未开启声音和关闭麦克
             if (!IsAudio || IsMute)
@@ -215,10 +215,10 @@ namespace WELSAVEL.DortaLia
             }
             if (_volume == 0)
             {
-                _volume = v;
+                _volume = volume;
                 return;
             }
-            _volume = (int)Math.Ceiling(_volume * (1 - a) + v * a);
+            _volume = (int)Math.Ceiling(_volume * (1 - weight) + volume * weight);
         }
 
         internal DortaLiaParticipantChangedParam GetChangedParamWhenRoleOrStateChanged(DortaLiaParticipant p)
