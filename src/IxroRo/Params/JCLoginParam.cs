@@ -65,13 +65,13 @@ namespace WELSAVEL.IxroRo.Params
 				MtcCli.Mtc_CliApplyDevId (deviceId);
 			}
 
-			MtcCliDb.Mtc_CliDbSetForceLogin(1);
+			MtcCliDb.Mtc_CliDbSetForceLogin(Mtc.ZTRUE);
 			MtcCliDb.Mtc_CliDbApplyAll ();
 			MtcProf.Mtc_ProfSaveProvision ();
 
 			MtcCliDb.Mtc_CliDbSetHttpProxy (proxy);
-			MtcCliDb.Mtc_CliDbSetAlwaysWorkMode (1);
-			MtcConfDb.Mtc_ConfDbSetUseUid (confUserUid ? 1 : 0);
+			MtcCliDb.Mtc_CliDbSetAlwaysWorkMode (Mtc.ZTRUE);
+			MtcConfDb.Mtc_ConfDbSetUseUid (confUserUid ? Mtc.ZTRUE : Mtc.ZFALSE);
 		}
 	}
 }
