@@ -206,8 +206,7 @@ namespace WELSAVEL.IxroRo.Notify
                 {
                     for (int i = 0; i < conf.MtcConfMemberListKey.Length; i++)
                     {
-                        string userId = MtcEngine.shared().userUriToUserId(conf.MtcConfMemberListKey[i]);
-                        this.queryOk.partps.Add(userId);
+                        this.queryOk.partps.Add(MtcEngine.shared().userUriToUserId(conf.MtcConfMemberListKey[i]));
                     }
                 }
                 
@@ -465,8 +464,7 @@ namespace WELSAVEL.IxroRo.Notify
                 this.inviteReceived.confUri = conf.MtcConfUriKey;
                 this.inviteReceived.jsmId = conf.MtcConfJsmidKey;
                 this.inviteReceived.partp = new JCConfPartp();
-                String uri = conf.MtcConfUserUriKey;
-                this.inviteReceived.partp.uri = uri;
+                this.inviteReceived.partp.uri = conf.MtcConfUserUriKey;
                 this.inviteReceived.partp.userId = MtcEngine.shared().userUriToUserId(this.inviteReceived.partp.uri);
                 if (conf.MtcConfPartpLstKey.Length > 0)
                 {

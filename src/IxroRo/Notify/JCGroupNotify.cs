@@ -35,8 +35,7 @@ namespace WELSAVEL.IxroRo.Notify
                 type = JCGroupNotifyType.CreateOk;
                 creatOk = new JCGroupCreatOk();
                 creatOk.groupId = jsonGroup.Rid;
-                JsonGroupProp jsonGroupProp = jsonGroup.Properties;
-                creatOk.name = jsonGroupProp.Name;
+                creatOk.name = jsonGroup.Properties.Name;
             }
             else if (name == MtcGroup.MtcGroupCreateDidFailNotification)
             {

@@ -95,26 +95,22 @@ namespace WELSAVEL.IxroRo.Params
 
                 if (joinParams.ContainsKey("VideoSquare"))
                 {
-                    string videoSquare = joinParams["VideoSquare"];
-                    this.videoSquare = (videoSquare == "1");
+                    this.videoSquare = (joinParams["VideoSquare"] == "1");
                 }
 
                 if (joinParams.ContainsKey("SmoothMode"))
                 {
-                    string smoothMode = joinParams["SmoothMode"];
-                    this.smoothMode = (smoothMode == "1");
+                    this.smoothMode = (joinParams["SmoothMode"] == "1");
                 }
 
                 if (joinParams.ContainsKey("ConfCloseWhenAlone"))
                 {
-                    string closeWhenAlone = joinParams["ConfCloseWhenAlone"];
-                    this.confCloseWhenAlone = (closeWhenAlone == "1");
+                    this.confCloseWhenAlone = (joinParams["ConfCloseWhenAlone"] == "1");
                 }
 
                 if (joinParams.ContainsKey("CreateAndJoin"))
                 {
-                    string createAndJoin = joinParams["CreateAndJoin"];
-                    this.createAndJoin = (createAndJoin == "1");
+                    this.createAndJoin = (joinParams["CreateAndJoin"] == "1");
                 }
 
                 if (joinParams.ContainsKey("ConfMoreInfo"))
@@ -160,14 +156,12 @@ namespace WELSAVEL.IxroRo.Params
 
                 if (joinParams.ContainsKey("ParticipantUploadAudio"))
                 {
-                    string uploadAudio = joinParams["ParticipantUploadAudio"];
-                    this.localAudio = (uploadAudio == "1");
+                    this.localAudio = (joinParams["ParticipantUploadAudio"] == "1");
                 }
 
                 if (joinParams.ContainsKey("ParticipantUploadVideo"))
                 {
-                    string uploadVideo = joinParams["ParticipantUploadVideo"];
-                    this.localVideo = (uploadVideo == "1");
+                    this.localVideo = (joinParams["ParticipantUploadVideo"] == "1");
                 }
             }
         }
