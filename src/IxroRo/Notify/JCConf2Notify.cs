@@ -345,8 +345,8 @@ namespace WELSAVEL.IxroRo.Notify
                     for (int i = 0; i < jsonObject.MtcConfPartpVolumeLstKey.Length; i++)
                     {
                         string userId = MtcEngine.shared().userUriToUserId(jsonObject.MtcConfPartpVolumeLstKey[i].MtcConfUserUriKey);
-                        string uintVolume = jsonObject.MtcConfPartpVolumeLstKey[i].MtcConfVolumeKey;
-                        volumeChanged.dicVolume.Add(userId, uintVolume);
+                        string volume = jsonObject.MtcConfPartpVolumeLstKey[i].MtcConfVolumeKey;
+                        volumeChanged.dicVolume.Add(userId, volume);
                     }
                 }
             }
@@ -622,8 +622,8 @@ namespace WELSAVEL.IxroRo.Notify
             else if (name == MtcConf2.MtcConf2QueryByIdOkNotification)
             {
                 type = JCConf2NotifyType.CONF2_QUERY_GOING_CONF;
-                string str = JObject.Parse(json).Value<String>(MtcConf2.MtcConfDetailKey);
-                JObject detailJson = JObject.Parse(str);
+                string detailJsonStr = JObject.Parse(json).Value<String>(MtcConf2.MtcConfDetailKey);
+                JObject detailJson = JObject.Parse(detailJsonStr);
                 queryGoingConfResult = new JCConf2QueryGoingConfResult();
                 queryGoingConfResult.succeed = true;
                 queryGoingConfResult.confInfo = detailJson.Value<String>(MtcConf2.MtcConfInfoKey);
