@@ -130,8 +130,6 @@ namespace WELSAVEL.IxroRo.Notify
 			}
 			else if (name.Equals(MtcUe.MtcUeChangePasswordDidFailNotification))
 			{
-				JCJson.jsonToDic (json);
-				
 				type = JCAccountNotifyType.ChangePasswordFail;
 				
 				Dictionary<string, object> result = JCJson.jsonToDic (json);

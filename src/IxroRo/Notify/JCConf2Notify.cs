@@ -289,7 +289,7 @@ namespace WELSAVEL.IxroRo.Notify
                 addParticipant = new JCConf2AddParticipant();
                 addParticipant.isJsmsNotify = true;
                 addParticipant.confId = jsonObject.MtcConfIdKey;
-                addParticipant.isDelivery = (deliveryUri == jsonObject.MtcConfUserUriKey) ? true : false;
+                addParticipant.isDelivery = (deliveryUri == jsonObject.MtcConfUserUriKey);
                 addParticipant.memberList = jsonObject.MtcConfUserUriKey;
             }
             else if (name == MtcConf2.MtcConf2DidLeaveNotification)

@@ -121,7 +121,7 @@ namespace WELSAVEL.IxroRo.Notify
 
         public override string ToString()
         {
-            return string.Format("notifyType=>{0}, cookie=>{1}, name=>{2}, json=>{3}", new object[] { notifyType, cookie, name, json });
+            return string.Format("notifyType=>{0}, cookie=>{1}, name=>{2}, json=>{3}", notifyType, cookie, name, json);
         }
     }
 }
