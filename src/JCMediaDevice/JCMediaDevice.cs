@@ -7,7 +7,7 @@ using WELSAVEL.JCTool;
 using WELSAVEL.IxroRo.Params;
 using Juphoon.Zmf;
 using WELSAVEL.JCClient;
-using JCContext = WELSAVEL.IxroRo.Result.JCResult;
+using WELSAVEL.IxroRo.Result;
 namespace WELSAVEL.JCMediaDevice
 {
     /// <summary>
@@ -525,7 +525,7 @@ namespace WELSAVEL.JCMediaDevice
             else
             {
                 ZmfEngine engine = ZmfEngine.shared();
-                JCContext jcContext = engine.dealAudioInput(audioParam);
+                JCResult jcContext = engine.dealAudioInput(audioParam);
                 if (jcContext.succ)
                 {
                     JCLog.info(logTitle, "startAudioInput ok");
@@ -554,7 +554,7 @@ namespace WELSAVEL.JCMediaDevice
                 }
             }
             ZmfEngine engineOutput = ZmfEngine.shared();
-            JCContext result = engineOutput.dealAudioOutput(audioParam);
+            JCResult result = engineOutput.dealAudioOutput(audioParam);
             if (result.succ)
             {
                 JCLog.info(logTitle, "startAudioOutput ok");
@@ -629,7 +629,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.inputId = input.inputId;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCContext jcContext = engine.dealAudioInput(audioParam);
+            JCResult jcContext = engine.dealAudioInput(audioParam);
 
             if (jcContext.succ)
             {
@@ -664,7 +664,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = false;
             audioParam.inputId = input.inputId;
             ZmfEngine engine = ZmfEngine.shared();
-            JCContext jcContext = engine.dealAudioInput(audioParam);
+            JCResult jcContext = engine.dealAudioInput(audioParam);
             if (jcContext.succ)
             {
                 JCLog.info(logTitle, "stopInput ok");
@@ -707,7 +707,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = true;
             audioParam.inputId = InputLoopback;
             ZmfEngine engine = ZmfEngine.shared();
-            JCContext jcContext = engine.dealAudioInput(audioParam);
+            JCResult jcContext = engine.dealAudioInput(audioParam);
             if (jcContext.succ)
             {
                 InputLoopbackStarted = true;
@@ -733,7 +733,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = false;
             audioParam.inputId = InputLoopback;
             ZmfEngine engine = ZmfEngine.shared();
-            JCContext jcContext = engine.dealAudioInput(audioParam);
+            JCResult jcContext = engine.dealAudioInput(audioParam);
             if (jcContext.succ)
             {
                 InputLoopbackStarted = false;
@@ -755,7 +755,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = false;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCContext jcContext = engine.dealAudioInput(audioParam);
+            JCResult jcContext = engine.dealAudioInput(audioParam);
             if (jcContext.succ)
             {
                 // 清除记录
@@ -797,7 +797,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.outputId = output.outputId;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCContext jcContext = engine.dealAudioOutput(audioParam);
+            JCResult jcContext = engine.dealAudioOutput(audioParam);
             if (jcContext.succ)
             {
                 JCLog.info(logTitle, "startOutput ok");
@@ -829,7 +829,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.outputId = _audioOutput.outputId;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCContext jcContext = engine.dealAudioOutput(audioParam);
+            JCResult jcContext = engine.dealAudioOutput(audioParam);
             if (jcContext.succ)
             {
                 JCMediaDeviceOutput oldOutput = _audioOutput;
@@ -876,7 +876,7 @@ namespace WELSAVEL.JCMediaDevice
             cameraParam.framerate = _framerate;
 
             ZmfEngine dealEngine = ZmfEngine.shared();
-            JCContext camRet = dealEngine.dealCamera(cameraParam);
+            JCResult camRet = dealEngine.dealCamera(cameraParam);
             bool cameraOk = camRet.succ;
             if (cameraOk)
             {
@@ -908,7 +908,7 @@ namespace WELSAVEL.JCMediaDevice
                 camParam.camera = _camera.cameraId;
 
                 ZmfEngine dealEngine = ZmfEngine.shared();
-                JCContext camRet = dealEngine.dealCamera(camParam);
+                JCResult camRet = dealEngine.dealCamera(camParam);
                 if (camRet.succ)
                 {
                     JCLog.info(logTitle, "stopCamera");
@@ -948,7 +948,7 @@ namespace WELSAVEL.JCMediaDevice
                 camParam.framerate = _framerate;
 
                 ZmfEngine dealEngine = ZmfEngine.shared();
-                JCContext camRet = dealEngine.dealCamera(camParam);
+                JCResult camRet = dealEngine.dealCamera(camParam);
                 if (camRet.succ)
                 {
                     JCLog.info(logTitle, "switchCamera");
@@ -1124,7 +1124,7 @@ namespace WELSAVEL.JCMediaDevice
                 camParam.camera = _videoFileCaptureId;
 
                 ZmfEngine dealEngine = ZmfEngine.shared();
-                JCContext camRet = dealEngine.dealCamera(camParam);
+                JCResult camRet = dealEngine.dealCamera(camParam);
                 if (camRet.succ)
                 {
                     JCLog.info(logTitle, "视频文件采集关闭");
