@@ -525,8 +525,8 @@ namespace WELSAVEL.JCMediaDevice
             else
             {
                 ZmfEngine engine = ZmfEngine.shared();
-                JCResult jcContext = engine.dealAudioInput(audioParam);
-                if (jcContext.succ)
+                JCResult inputResult = engine.dealAudioInput(audioParam);
+                if (inputResult.succ)
                 {
                     JCLog.info(logTitle, "startAudioInput ok");
 
@@ -629,9 +629,9 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.inputId = input.inputId;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCResult jcContext = engine.dealAudioInput(audioParam);
+            JCResult result = engine.dealAudioInput(audioParam);
 
-            if (jcContext.succ)
+            if (result.succ)
             {
                 JCLog.info(logTitle, "startInput ok");
                 // 添加设备
@@ -664,8 +664,8 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = false;
             audioParam.inputId = input.inputId;
             ZmfEngine engine = ZmfEngine.shared();
-            JCResult jcContext = engine.dealAudioInput(audioParam);
-            if (jcContext.succ)
+            JCResult result = engine.dealAudioInput(audioParam);
+            if (result.succ)
             {
                 JCLog.info(logTitle, "stopInput ok");
                 int jcAudioInputIndex = _audioInputs.FindIndex((JCMediaDeviceInput audioInput) =>
@@ -707,8 +707,8 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = true;
             audioParam.inputId = InputLoopback;
             ZmfEngine engine = ZmfEngine.shared();
-            JCResult jcContext = engine.dealAudioInput(audioParam);
-            if (jcContext.succ)
+            JCResult result = engine.dealAudioInput(audioParam);
+            if (result.succ)
             {
                 InputLoopbackStarted = true;
                 return true;
@@ -733,8 +733,8 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = false;
             audioParam.inputId = InputLoopback;
             ZmfEngine engine = ZmfEngine.shared();
-            JCResult jcContext = engine.dealAudioInput(audioParam);
-            if (jcContext.succ)
+            JCResult result = engine.dealAudioInput(audioParam);
+            if (result.succ)
             {
                 InputLoopbackStarted = false;
                 return true;
@@ -755,8 +755,8 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = false;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCResult jcContext = engine.dealAudioInput(audioParam);
-            if (jcContext.succ)
+            JCResult result = engine.dealAudioInput(audioParam);
+            if (result.succ)
             {
                 // 清除记录
                 _audioInputs.Clear();
@@ -797,8 +797,8 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.outputId = output.outputId;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCResult jcContext = engine.dealAudioOutput(audioParam);
-            if (jcContext.succ)
+            JCResult result = engine.dealAudioOutput(audioParam);
+            if (result.succ)
             {
                 JCLog.info(logTitle, "startOutput ok");
 
@@ -829,8 +829,8 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.outputId = _audioOutput.outputId;
 
             ZmfEngine engine = ZmfEngine.shared();
-            JCResult jcContext = engine.dealAudioOutput(audioParam);
-            if (jcContext.succ)
+            JCResult result = engine.dealAudioOutput(audioParam);
+            if (result.succ)
             {
                 JCMediaDeviceOutput oldOutput = _audioOutput;
                 JCLog.info(logTitle, "stopOutput ok");
