@@ -524,8 +524,7 @@ namespace WELSAVEL.JCMediaDevice
             }
             else
             {
-                ZmfEngine engine = ZmfEngine.shared();
-                JCResult inputResult = engine.dealAudioInput(audioParam);
+                JCResult inputResult = ZmfEngine.shared().dealAudioInput(audioParam);
                 if (inputResult.succ)
                 {
                     JCLog.info(logTitle, "startAudioInput ok");
@@ -553,8 +552,7 @@ namespace WELSAVEL.JCMediaDevice
                     stopOutput();
                 }
             }
-            ZmfEngine engineOutput = ZmfEngine.shared();
-            JCResult result = engineOutput.dealAudioOutput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioOutput(audioParam);
             if (result.succ)
             {
                 JCLog.info(logTitle, "startAudioOutput ok");
@@ -628,8 +626,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = true;
             audioParam.inputId = input.inputId;
 
-            ZmfEngine engine = ZmfEngine.shared();
-            JCResult result = engine.dealAudioInput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioInput(audioParam);
 
             if (result.succ)
             {
@@ -663,8 +660,7 @@ namespace WELSAVEL.JCMediaDevice
             JCAudioParam audioParam = new JCAudioParam();
             audioParam.start = false;
             audioParam.inputId = input.inputId;
-            ZmfEngine engine = ZmfEngine.shared();
-            JCResult result = engine.dealAudioInput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioInput(audioParam);
             if (result.succ)
             {
                 JCLog.info(logTitle, "stopInput ok");
@@ -706,8 +702,7 @@ namespace WELSAVEL.JCMediaDevice
             JCAudioParam audioParam = new JCAudioParam();
             audioParam.start = true;
             audioParam.inputId = InputLoopback;
-            ZmfEngine engine = ZmfEngine.shared();
-            JCResult result = engine.dealAudioInput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioInput(audioParam);
             if (result.succ)
             {
                 InputLoopbackStarted = true;
@@ -732,8 +727,7 @@ namespace WELSAVEL.JCMediaDevice
             JCAudioParam audioParam = new JCAudioParam();
             audioParam.start = false;
             audioParam.inputId = InputLoopback;
-            ZmfEngine engine = ZmfEngine.shared();
-            JCResult result = engine.dealAudioInput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioInput(audioParam);
             if (result.succ)
             {
                 InputLoopbackStarted = false;
@@ -754,8 +748,7 @@ namespace WELSAVEL.JCMediaDevice
             JCAudioParam audioParam = new JCAudioParam();
             audioParam.start = false;
 
-            ZmfEngine engine = ZmfEngine.shared();
-            JCResult result = engine.dealAudioInput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioInput(audioParam);
             if (result.succ)
             {
                 // 清除记录
@@ -796,8 +789,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = true;
             audioParam.outputId = output.outputId;
 
-            ZmfEngine engine = ZmfEngine.shared();
-            JCResult result = engine.dealAudioOutput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioOutput(audioParam);
             if (result.succ)
             {
                 JCLog.info(logTitle, "startOutput ok");
@@ -828,8 +820,7 @@ namespace WELSAVEL.JCMediaDevice
             audioParam.start = false;
             audioParam.outputId = _audioOutput.outputId;
 
-            ZmfEngine engine = ZmfEngine.shared();
-            JCResult result = engine.dealAudioOutput(audioParam);
+            JCResult result = ZmfEngine.shared().dealAudioOutput(audioParam);
             if (result.succ)
             {
                 JCMediaDeviceOutput oldOutput = _audioOutput;
@@ -875,8 +866,7 @@ namespace WELSAVEL.JCMediaDevice
             cameraParam.height = _captureHeight;
             cameraParam.framerate = _framerate;
 
-            ZmfEngine dealEngine = ZmfEngine.shared();
-            JCResult camRet = dealEngine.dealCamera(cameraParam);
+            JCResult camRet = ZmfEngine.shared().dealCamera(cameraParam);
             bool cameraOk = camRet.succ;
             if (cameraOk)
             {
@@ -907,8 +897,7 @@ namespace WELSAVEL.JCMediaDevice
                 camParam.type = JCCameraParamType.Stop;
                 camParam.camera = _camera.cameraId;
 
-                ZmfEngine dealEngine = ZmfEngine.shared();
-                JCResult camRet = dealEngine.dealCamera(camParam);
+                JCResult camRet = ZmfEngine.shared().dealCamera(camParam);
                 if (camRet.succ)
                 {
                     JCLog.info(logTitle, "stopCamera");
@@ -947,8 +936,7 @@ namespace WELSAVEL.JCMediaDevice
                 camParam.height = _captureHeight;
                 camParam.framerate = _framerate;
 
-                ZmfEngine dealEngine = ZmfEngine.shared();
-                JCResult camRet = dealEngine.dealCamera(camParam);
+                JCResult camRet = ZmfEngine.shared().dealCamera(camParam);
                 if (camRet.succ)
                 {
                     JCLog.info(logTitle, "switchCamera");
@@ -1123,8 +1111,7 @@ namespace WELSAVEL.JCMediaDevice
                 camParam.type = JCCameraParamType.Stop;
                 camParam.camera = _videoFileCaptureId;
 
-                ZmfEngine dealEngine = ZmfEngine.shared();
-                JCResult camRet = dealEngine.dealCamera(camParam);
+                JCResult camRet = ZmfEngine.shared().dealCamera(camParam);
                 if (camRet.succ)
                 {
                     JCLog.info(logTitle, "视频文件采集关闭");
