@@ -502,7 +502,7 @@ namespace WELSAVEL.JCClient
         }
 
         private int translateToMtcNetType(int type) {
-            if (type == 1) {
+            if (type == (int)JCNet.JCNet.NetType.UNKNOWN) {
                 return MtcCli.MTC_ANET_UNKNOWN;
             }
             return MtcCli.MTC_ANET_UNAVAILABLE;
