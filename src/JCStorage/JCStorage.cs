@@ -118,8 +118,8 @@ namespace WELSAVEL.JCStorage
                 JCLog.info(LogTitle, "uploadFile");
                 item._state = JCStorageItemState.Transfering;
                 item.sessId = (int)result.longValue;
-                item._cookie = (int)result.cookie;
-                mItems.Add((int)result.cookie, item);
+                item._cookie = result.cookie;
+                mItems.Add(result.cookie, item);
             }
             else
             {
@@ -157,8 +157,8 @@ namespace WELSAVEL.JCStorage
                 JCLog.info(LogTitle, "downloadFile");
                 item._state = JCStorageItemState.Transfering;
                 item.sessId = (int)result.longValue;
-                item._cookie = (int)result.cookie;
-                mItems.Add((int)result.cookie, item);
+                item._cookie = result.cookie;
+                mItems.Add(result.cookie, item);
             }
             else
             {
