@@ -60,8 +60,7 @@ namespace WELSAVEL.JCStorage
             _storage.addCallback(callback);
             _storage._client.addCallback(_storage);
             _storage._mtcNotify = new MtcEngine.MtcNotify(_storage.onNotify);
-            MtcEngine mtcEngine = MtcEngine.shared();
-            mtcEngine.mtcNotify += _storage._mtcNotify;
+            MtcEngine.shared().mtcNotify += _storage._mtcNotify;
             return _storage;
         }
         /// <summary>
@@ -72,8 +71,7 @@ namespace WELSAVEL.JCStorage
             if (_storage != null)
             {
                 _storage._callbacks.Clear();
-                MtcEngine mtcEngine = MtcEngine.shared();
-                mtcEngine.mtcNotify -= _storage._mtcNotify;
+                MtcEngine.shared().mtcNotify -= _storage._mtcNotify;
                 _storage._mtcNotify = null;
                 _storage._client = null;
                 _storage = null;
