@@ -85,8 +85,7 @@ namespace WELSAVEL.JCTool
 
         internal static long getFileSize(string path) {
             if (isFileExist(path)) {
-                var info = new FileInfo(path);
-                return info.Length;
+                return new FileInfo(path).Length;
             } else {
                 return 0;
             }

@@ -432,8 +432,7 @@ namespace WELSAVEL.JCTool
         public static int ConvertDateTimeInt(DateTime time)
         {
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            int t = (int)(time - startTime).TotalSeconds;
-            return t;
+            return (int)(time - startTime).TotalSeconds;
         }
         public static long currentTimeMillis()
         {
