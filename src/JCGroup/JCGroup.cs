@@ -92,8 +92,7 @@ namespace WELSAVEL.JCGroup
             else
             {
                 JCLog.error(LogTitle, "拉取群列表失败", null);
-                List<JCGroupItem> groups = new List<JCGroupItem>();
-                notifyFetchGroups(result.cookie, false, JCGroupReason.CallFunctionError, groups, 0, false);
+                notifyFetchGroups(result.cookie, false, JCGroupReason.CallFunctionError, new List<JCGroupItem>(), 0, false);
             }
             
             return result.cookie;
