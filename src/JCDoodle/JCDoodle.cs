@@ -197,14 +197,14 @@ namespace WELSAVEL.JCDoodle
                             if (!string.IsNullOrEmpty(content))
                             {
                                 JObject ct = JObject.Parse(content);
-                                JObject stickerString = JObject.Parse((string)ct["sticker_content"]);
-                                builder.stickerUnicode((string)stickerString["emoji_unicode"]);
-                                builder.stickerName((string)stickerString["name"]);
-                                builder.stickerX((float)stickerString["x"]);
-                                builder.stickerY((float)stickerString["y"]);
-                                builder.stickerWidth((float)stickerString["width"]);
-                                builder.stickerHeight((float)stickerString["height"]);
-                                builder.stickerRotate((int)stickerString["rotate"]);
+                                JObject sticker = JObject.Parse((string)ct["sticker_content"]);
+                                builder.stickerUnicode((string)sticker["emoji_unicode"]);
+                                builder.stickerName((string)sticker["name"]);
+                                builder.stickerX((float)sticker["x"]);
+                                builder.stickerY((float)sticker["y"]);
+                                builder.stickerWidth((float)sticker["width"]);
+                                builder.stickerHeight((float)sticker["height"]);
+                                builder.stickerRotate((int)sticker["rotate"]);
                                 builder.userDefine((string)ct["sticker_user_define"]);
                             }
 
