@@ -20,13 +20,13 @@ namespace WELSAVEL.JCTool
 
         internal static string getUUIDInt16() {
             // tohex(The multiply of byte[]) - DateTime.Now.Ticks
-            Int64 timeStamp = 1;
+            Int64 product = 1;
             var bytes = Guid.NewGuid().ToByteArray();
             foreach (var byteItem in bytes) {
-                timeStamp *= (byteItem + 1);
+                product *= (byteItem + 1);
             }
 
-            return String.Format("{0:x}", timeStamp - DateTime.Now.Ticks);
+            return String.Format("{0:x}", product - DateTime.Now.Ticks);
         }
 
 
