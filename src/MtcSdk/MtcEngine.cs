@@ -266,12 +266,9 @@ namespace WELSAVEL.MtcSdk
             var jsonText = new JArray();
             foreach (var item in param.Properties)
             {
-                var key = item.Key;
-                var value = item.Value;
-
                 var obj = new JObject();
-                obj.Add(MtcUe.MtcUePropertyNameKey, key);
-                obj.Add(MtcUe.MtcUePropertyValueKey, value);
+                obj.Add(MtcUe.MtcUePropertyNameKey, item.Key);
+                obj.Add(MtcUe.MtcUePropertyValueKey, item.Value);
 
                 jsonText.Add(obj);
             }
@@ -287,8 +284,7 @@ namespace WELSAVEL.MtcSdk
             var jsonText = new JArray();
             foreach (var item in param.Keys)
             {
-                var key = item;
-                jsonText.Add(key);
+                jsonText.Add(item);
             }
 
             int ret = MtcUe.Mtc_UeGetProperties(cookie, jsonText.ToString());
@@ -452,8 +448,7 @@ namespace WELSAVEL.MtcSdk
             {
                 JObject jobj = new JObject();
 
-                string leftText = null;
-                leftText = MtcCall.Mtc_CallGetAudioStat((uint)param.callId);
+                string leftText = MtcCall.Mtc_CallGetAudioStat((uint)param.callId);
                 if (!string.IsNullOrEmpty(leftText))
                 {
                     jobj.Add("Audio", leftText);
@@ -1419,18 +1414,16 @@ namespace WELSAVEL.MtcSdk
                     int regionId = param.regionId;
                     string channelId = param.confNumber;
                     _cookie++;
-                    uint callId = param.video
+                    ret = param.video
                         ? MtcConf2.Mtc_Conf2Start(regionId, channelId, _cookie, param.displayName, 1, userData.ToString()) :
                         MtcConf2.Mtc_Conf2Start(regionId, channelId, _cookie, param.displayName, 0, userData.ToString());
-                    ret = callId;
                 }
                 else
                 {
                     int regionId = param.regionId;
                     string channelId = param.confNumber;
                     _cookie++;
-                    uint callId = MtcConf2.Mtc_Conf2Join(regionId, channelId, _cookie, param.displayName, 1, userData.ToString());
-                    ret = callId;
+                    ret = MtcConf2.Mtc_Conf2Join(regionId, channelId, _cookie, param.displayName, 1, userData.ToString());
                 }
 
                 if (ret != Mtc.ZMAXUINT && ret != 1000)
