@@ -448,22 +448,22 @@ namespace WELSAVEL.MtcSdk
             {
                 JObject jobj = new JObject();
 
-                string leftText = MtcCall.Mtc_CallGetAudioStat((uint)param.callId);
-                if (!string.IsNullOrEmpty(leftText))
+                string stats = MtcCall.Mtc_CallGetAudioStat((uint)param.callId);
+                if (!string.IsNullOrEmpty(stats))
                 {
-                    jobj.Add("Audio", leftText);
+                    jobj.Add("Audio", stats);
                 }
 
-                leftText = MtcCall.Mtc_CallGetVideoStat((uint)param.callId);
-                if (!string.IsNullOrEmpty(leftText))
+                stats = MtcCall.Mtc_CallGetVideoStat((uint)param.callId);
+                if (!string.IsNullOrEmpty(stats))
                 {
-                    jobj.Add("Video", leftText);
+                    jobj.Add("Video", stats);
                 }
 
-                leftText = MtcCall.Mtc_CallGetMptStat((uint)param.callId);
-                if (!string.IsNullOrEmpty(leftText))
+                stats = MtcCall.Mtc_CallGetMptStat((uint)param.callId);
+                if (!string.IsNullOrEmpty(stats))
                 {
-                    jobj.Add("Mtp", leftText);
+                    jobj.Add("Mtp", stats);
                 }
 
                 return new JCResult(true, jobj.ToString());
@@ -685,31 +685,31 @@ namespace WELSAVEL.MtcSdk
             {
                 JObject jobj = new JObject();
 
-                string leftText = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_CONFIG, null);
-                if (!string.IsNullOrEmpty(leftText))
+                string stats = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_CONFIG, null);
+                if (!string.IsNullOrEmpty(stats))
                 {
-                    jobj.Add("Config", leftText);
+                    jobj.Add("Config", stats);
                 }
 
-                leftText = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_NETWORK, null);
-                if (!string.IsNullOrEmpty(leftText))
+                stats = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_NETWORK, null);
+                if (!string.IsNullOrEmpty(stats))
                 {
-                    jobj.Add("Network", leftText);
+                    jobj.Add("Network", stats);
                 }
 
-                leftText = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_TRANSPORT, null);
-                if (!string.IsNullOrEmpty(leftText))
+                stats = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_TRANSPORT, null);
+                if (!string.IsNullOrEmpty(stats))
                 {
-                    jobj.Add("Transport", leftText);
+                    jobj.Add("Transport", stats);
                 }
 
                 JObject parts = new JObject();
                 foreach (var part in param.parts)
                 {
-                    leftText = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_PARTICIPANT, userIdToUserUri(part));
-                    if (!string.IsNullOrEmpty(leftText))
+                    stats = MtcConf.Mtc_ConfGetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_PARTICIPANT, userIdToUserUri(part));
+                    if (!string.IsNullOrEmpty(stats))
                     {
-                        parts.Add(part, leftText);
+                        parts.Add(part, stats);
                     }
                 }
 
@@ -1812,37 +1812,37 @@ namespace WELSAVEL.MtcSdk
             {
                 JObject jobj = new JObject();
 
-                string leftText = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_CONFIG, null);
-                if (string.IsNullOrEmpty(leftText))
+                string stats = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_CONFIG, null);
+                if (string.IsNullOrEmpty(stats))
                 {
-                    leftText = "";
+                    stats = "";
                 }
-                jobj.Add("Config", leftText);
+                jobj.Add("Config", stats);
 
-                leftText = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_NETWORK, null);
-                if (string.IsNullOrEmpty(leftText))
+                stats = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_NETWORK, null);
+                if (string.IsNullOrEmpty(stats))
                 {
-                    leftText = "";
+                    stats = "";
                 }
-                jobj.Add("Network", leftText);
+                jobj.Add("Network", stats);
 
 
-                leftText = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_TRANSPORT, null);
-                if (string.IsNullOrEmpty(leftText))
+                stats = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_TRANSPORT, null);
+                if (string.IsNullOrEmpty(stats))
                 {
-                    leftText = "";
+                    stats = "";
                 }
-                jobj.Add("Transport", leftText);
+                jobj.Add("Transport", stats);
 
                 JArray parts = new JArray();
                 foreach (var part in param.parts)
                 {
-                    leftText = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_PARTICIPANT, part);
-                    if (!string.IsNullOrEmpty(leftText))
+                    stats = MtcConf2.Mtc_Conf2GetStatistics((uint)param.confId, MtcConf.MTC_CONF_STS_PARTICIPANT, part);
+                    if (!string.IsNullOrEmpty(stats))
                     {
                         JObject p = new JObject();
                         string userId = userUriToUserId(part);
-                        p.Add(userId, leftText);
+                        p.Add(userId, stats);
                         parts.Add(p);
                     }
                 }
