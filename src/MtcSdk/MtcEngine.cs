@@ -263,17 +263,17 @@ namespace WELSAVEL.MtcSdk
         {
             uint cookie = genCookie();
 
-            var jsonText = new JArray();
+            var properties = new JArray();
             foreach (var item in param.Properties)
             {
                 var obj = new JObject();
                 obj.Add(MtcUe.MtcUePropertyNameKey, item.Key);
                 obj.Add(MtcUe.MtcUePropertyValueKey, item.Value);
 
-                jsonText.Add(obj);
+                properties.Add(obj);
             }
 
-            int ret = MtcUe.Mtc_UeSetProperties(cookie, jsonText.ToString());
+            int ret = MtcUe.Mtc_UeSetProperties(cookie, properties.ToString());
             return new JCResult(ret == Mtc.ZOK, (int)cookie);
         }
 
@@ -281,13 +281,13 @@ namespace WELSAVEL.MtcSdk
         {
             uint cookie = genCookie();
 
-            var jsonText = new JArray();
+            var keys = new JArray();
             foreach (var item in param.Keys)
             {
-                jsonText.Add(item);
+                keys.Add(item);
             }
 
-            int ret = MtcUe.Mtc_UeGetProperties(cookie, jsonText.ToString());
+            int ret = MtcUe.Mtc_UeGetProperties(cookie, keys.ToString());
             return new JCResult(ret == Mtc.ZOK, (int)cookie);
         }
 
@@ -659,14 +659,14 @@ namespace WELSAVEL.MtcSdk
 
         internal JCResult confUpdateCustomProperty(JCConfCustomPropertyParam param)
         {
-            var jsonText = new JObject();
+            var properties = new JObject();
 
             foreach (var key in param.mapCustomProperty.Keys)
             {
-                jsonText.Add(key, param.mapCustomProperty[key]);
+                properties.Add(key, param.mapCustomProperty[key]);
             }
 
-            var ret = MtcConf.Mtc_ConfSetProp((uint)param.confId, MtcConf.MtcConfPropUserDefined, jsonText.ToString());
+            var ret = MtcConf.Mtc_ConfSetProp((uint)param.confId, MtcConf.MtcConfPropUserDefined, properties.ToString());
 
             return new JCResult(ret == Mtc.ZOK, 0);
         }
@@ -865,14 +865,14 @@ namespace WELSAVEL.MtcSdk
 
         internal JCResult callCenterCreate(JCCallCenterCreateParam param)
         {
-            var jsonText = new JObject();
-            jsonText.Add(MtcConf.MtcConfCapacityKey, 16);
-            jsonText.Add(MtcConf.MtcConfViewModeKey, MtcConf.MTC_CONF_MODE_VIEW_FREEDOM);
-            jsonText.Add(MtcConf.MtcConfQualityGradeKey, param.maxResolution);
-            jsonText.Add(MtcConf.MtcConfDisplayNameKey, param.displayName);
+            var confInfo = new JObject();
+            confInfo.Add(MtcConf.MtcConfCapacityKey, 16);
+            confInfo.Add(MtcConf.MtcConfViewModeKey, MtcConf.MTC_CONF_MODE_VIEW_FREEDOM);
+            confInfo.Add(MtcConf.MtcConfQualityGradeKey, param.maxResolution);
+            confInfo.Add(MtcConf.MtcConfDisplayNameKey, param.displayName);
 
             uint cookie = genCookie();
-            int ret = MtcCc.Mtc_CcCreate(cookie, param.callNumber, Mtc.ZTRUE, param.serialNumber, jsonText.ToString());
+            int ret = MtcCc.Mtc_CcCreate(cookie, param.callNumber, Mtc.ZTRUE, param.serialNumber, confInfo.ToString());
             return new JCResult(ret == Mtc.ZOK, (int)cookie);
         }
 
@@ -1381,24 +1381,24 @@ namespace WELSAVEL.MtcSdk
                     userData.Add(MtcConf.MtcConfWebCastingUriKey, param.webCastingUri);
                 }
 
-                JObject jsonParseUserData;
+                JObject moreInfo;
                 if (param.confMoreInfo != null)
                 {
-                    jsonParseUserData = JObject.Parse(param.confMoreInfo);
+                    moreInfo = JObject.Parse(param.confMoreInfo);
                 }
                 else
                 {
-                    jsonParseUserData = new JObject();
+                    moreInfo = new JObject();
                 }
 
                 if (param.confTitle != null)
                 {
-                    jsonParseUserData.Add(MtcConf2.MtcConfTitleNameKey, param.confTitle);
+                    moreInfo.Add(MtcConf2.MtcConfTitleNameKey, param.confTitle);
                 }
 
-                if (jsonParseUserData.Count > 0)
+                if (moreInfo.Count > 0)
                 {
-                    userData.Add(MtcConf2.MtcConfMoreInfoKey, jsonParseUserData.ToString());
+                    userData.Add(MtcConf2.MtcConfMoreInfoKey, moreInfo.ToString());
                 }
 
                 if (param.confCloseWhenAlone)
