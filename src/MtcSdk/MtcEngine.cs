@@ -1254,7 +1254,7 @@ namespace WELSAVEL.MtcSdk
             }
         }
 
-        private MtcWrapOperation dealWrapOperation(string name, int mCookie, string info)
+        private MtcWrapOperation dealWrapOperation(string name, int cookie, string info)
         {
             if (_wrapOperations == null || _wrapOperations.Count == 0)
             {
@@ -1263,7 +1263,7 @@ namespace WELSAVEL.MtcSdk
 
             foreach (MtcWrapOperation wrapOp in _wrapOperations)
             {
-                if (wrapOp.deal(mCookie, name, info))
+                if (wrapOp.deal(cookie, name, info))
                 {
                     return wrapOp;
                 }
