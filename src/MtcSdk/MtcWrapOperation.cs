@@ -72,11 +72,11 @@ namespace WELSAVEL.MtcSdk
             else if (name == MtcGroup.MtcGroupGetPropertiesOkNotification)
             {
                 try {
-                    var array_info = MtcApi.GetJsonObject<JCTool.JsonGroup>(JsonInfo[MtcGroup.MtcGroupRefreshOkNotification].ToString());
-                    var array_properties = MtcApi.GetJsonObject<JCTool.JsonGroup>(info);
-                    array_info.DisplayName = array_properties.Properties.Name;
-                    var new_info = JsonConvert.SerializeObject(array_info);
-                    _notify = JCNotify.create(MtcGroup.MtcGroupRefreshOkNotification, _cookie, new_info);
+                    var group = MtcApi.GetJsonObject<JCTool.JsonGroup>(JsonInfo[MtcGroup.MtcGroupRefreshOkNotification].ToString());
+                    var groupProperties = MtcApi.GetJsonObject<JCTool.JsonGroup>(info);
+                    group.DisplayName = groupProperties.Properties.Name;
+                    var groupInfo = JsonConvert.SerializeObject(group);
+                    _notify = JCNotify.create(MtcGroup.MtcGroupRefreshOkNotification, _cookie, groupInfo);
                 } catch (Exception e) {
                     e.ToString();
                     notifyRefreshFail(2002);
